@@ -6,6 +6,10 @@ using System.Windows.Forms;
 
 namespace ECAT_FWDOWNLOAD
 {
+    public enum COM_MODE { C3_WAIT_RESPONSE = 0, C3_RD_OBJ_ASCII = 1, C3_IDLE = 2 };
+    public enum eMode { Velvemex, Profinet, Profinet22, Ethercat };
+    public enum eWhichDevice { NoDevice = 0, MiniDrive1Axis = 1, MiniDrive2Axis = 2, MiniDrive3Axis = 3, MiniDrive4Axis = 4, MiniPlusDrive1Axis = 5, DVS_1Axis = 100 };
+
 	/// <summary>
 	/// Core class for the C3 configurator.
 	/// </summary>

@@ -934,8 +934,7 @@ namespace ECAT_FWDOWNLOAD
                 if (afterdl >= 200)
                 {
                     blocklen = 200;
-                    if (afterdl > 200)
-                        lastblock = (afterdl <= 200);
+                    lastblock = (afterdl <= 200);
                 }
                 else
                 {
@@ -1010,6 +1009,7 @@ namespace ECAT_FWDOWNLOAD
                     {
                         GUI_SetRedStatusText("Download new firmware failed");
                         Environment.ExitCode = 1;
+                        TIMER_Start(100, 2000);
                     }
                 }
 
@@ -1048,6 +1048,7 @@ namespace ECAT_FWDOWNLOAD
 
                 if (id == 1)
                 {
+                    startt = DateTime.Now;
                     if (TheCore.ACTION_DoPNETDownload())
                     {
                         TIMER_Start(2, 500);
@@ -1056,6 +1057,7 @@ namespace ECAT_FWDOWNLOAD
                     {
                         GUI_SetRedStatusText("Download failed");
                         Environment.ExitCode = 1;
+                        TIMER_Start(100, 2000);
                     }
                 }
 

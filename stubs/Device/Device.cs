@@ -1,0 +1,230 @@
+// STAND-IN (stubs/): plays the C3 drive at the other end of the serial link, which the serial-port
+// stand-in (stubs/SerialPort.cs) reaches over TCP on loopback. No real device is rebuilt here.
+//
+//   mono Device.exe --listen 127.0.0.1:5001 --objects OBJ.TXT [--out RECEIVED.BIN]
+//                   [--ff23 N] [--nak-start] [--nak-end] [--silent]
+//
+// C3 drive role:
+//  - ASCII object reads "[adr]o<idx>.<sub>\r" (or "o<idx>,<sub>") answered from the object table
+//    file (lines "idx.sub=value"), unknown objects with "!FF01".
+//  - binary frames C4/C5/C7 (commands) and D4/D5/D7 (download), CRC-16 (poly 0x1021, high byte
+//    first) checked; answer ACK 06 01 00 00 00 00, or NAK 07 01 <err hi> <err lo> 00 00.
+//  - start 0x11 (argument 100: EtherCAT blocks, 101: plain blocks), EtherCAT init/check/blocks,
+//    end 0x12; the data of the download blocks is written to --out.
+//  - --ff23 N: NAK FF23 (down/upload activated) on the first N end commands; --nak-start: NAK the
+//    start command; --nak-end: NAK FF21 on the end command; --silent: never answer.
+// Every received command is printed on standard output, one line each.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+
+namespace Device
+{
+    class Program
+    {
+        static Dictionary<string, string> objects = new Dictionary<string, string>();
+        static string outFile;
+        static int ff23Count;
+        static bool nakStart, nakEnd, silent, plainBlocks;
+        static ushort[] crcTable = new ushort[256];
+
+        static int Main(string[] args)
+        {
+            string listen = "127.0.0.1:5001";
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--listen": listen = args[++i]; break;
+                    case "--objects": LoadObjects(args[++i]); break;
+                    case "--out": outFile = args[++i]; break;
+                    case "--ff23": ff23Count = int.Parse(args[++i]); break;
+                    case "--nak-start": nakStart = true; break;
+                    case "--nak-end": nakEnd = true; break;
+                    case "--silent": silent = true; break;
+                    default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+                }
+            }
+            for (int i = 0; i < 256; i++)
+            {
+                int c = i << 8;
+                for (int b = 0; b < 8; b++) c = (c & 0x8000) != 0 ? (c << 1) ^ 0x1021 : c << 1;
+                crcTable[i] = (ushort)c;
+            }
+
+            int colon = listen.LastIndexOf(':');
+            var server = new TcpListener(IPAddress.Parse(listen.Substring(0, colon)), int.Parse(listen.Substring(colon + 1)));
+            server.Start();
+            Log("listening " + listen);
+            while (true)
+            {
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    client.NoDelay = true;
+                    Log("connected");
+                    Serve(client.GetStream());
+                    Log("disconnected");
+                }
+            }
+        }
+
+        static void Log(string line)
+        {
+            Console.WriteLine(line);
+            Console.Out.Flush();
+        }
+
+        static void LoadObjects(string path)
+        {
+            foreach (string line in File.ReadAllLines(path))
+            {
+                int eq = line.IndexOf('=');
+                if (line.StartsWith("#") || eq < 0) continue;
+                objects[line.Substring(0, eq).Trim().Replace(',', '.')] = line.Substring(eq + 1).Trim();
+            }
+        }
+
+        static void Serve(NetworkStream s)
+        {
+            var buf = new List<byte>();
+            byte[] chunk = new byte[4096];
+            int n;
+            while ((n = Read(s, chunk)) > 0)
+            {
+                for (int i = 0; i < n; i++) buf.Add(chunk[i]);
+                while (buf.Count > 0)
+                {
+                    byte[] answer;
+                    int used = IsFrameHeader(buf[0]) ? TakeFrame(buf, out answer) : TakeLine(buf, out answer);
+                    if (used == 0) break;
+                    buf.RemoveRange(0, used);
+                    if (answer != null && !silent) s.Write(answer, 0, answer.Length);
+                }
+            }
+        }
+
+        static int Read(NetworkStream s, byte[] chunk)
+        {
+            try { return s.Read(chunk, 0, chunk.Length); }
+            catch (IOException) { return 0; }
+        }
+
+        static bool IsFrameHeader(byte b)
+        {
+            return b == 0xC4 || b == 0xC5 || b == 0xC7 || b == 0xD4 || b == 0xD5 || b == 0xD7;
+        }
+
+        // ---------------------------------------------------------------- ASCII object access
+        static int TakeLine(List<byte> buf, out byte[] answer)
+        {
+            answer = null;
+            int cr = buf.IndexOf(0x0D);
+            if (cr < 0) return 0;
+            string line = Encoding.ASCII.GetString(buf.GetRange(0, cr).ToArray()).Trim();
+            Log("rx " + line);
+            int o = line.IndexOf('o');
+            if (o < 0) return cr + 1;
+            string key = line.Substring(o + 1).Replace(',', '.');
+            string value;
+            if (!objects.TryGetValue(key, out value)) value = "!FF01";
+            answer = Encoding.ASCII.GetBytes(value + "\r");
+            return cr + 1;
+        }
+
+        // ---------------------------------------------------------------- binary frames
+        static ushort Crc(List<byte> frame, int len)
+        {
+            int crc = 0;
+            for (int i = 0; i < len; i++)
+                crc = (crcTable[(crc >> 8) & 0xFF] ^ (crc << 8) ^ frame[i]) & 0xFFFF;
+            return (ushort)crc;
+        }
+
+        static byte[] Ack() { return new byte[] { 0x06, 0x01, 0x00, 0x00, 0x00, 0x00 }; }
+        static byte[] Nak(int err) { return new byte[] { 0x07, 0x01, (byte)(err >> 8), (byte)err, 0x00, 0x00 }; }
+
+        static int TakeFrame(List<byte> buf, out byte[] answer)
+        {
+            answer = null;
+            int hdr = (buf[0] == 0xC4 || buf[0] == 0xD4) ? 1 : 2;
+            if (buf.Count <= hdr) return 0;
+            int total = hdr + buf[hdr] + 4;
+            if (buf.Count < total) return 0;
+            List<byte> f = buf.GetRange(0, total);
+            if (Crc(f, total - 2) != (f[total - 2] << 8 | f[total - 1]))
+            {
+                Log("rx frame CRC error");
+                answer = Nak(0xFF12);
+                return total;
+            }
+            bool download = f[0] >= 0xD4;
+            answer = download ? DownloadFrame(f, hdr) : CommandFrame(f, hdr);
+            return total;
+        }
+
+        static byte[] CommandFrame(List<byte> f, int hdr)
+        {
+            int cmd = f[hdr + 4];
+            if (cmd == 0x11)
+            {
+                plainBlocks = f[hdr + 5] == 101;
+                Log("rx start " + f[hdr + 5]);
+                if (nakStart) return Nak(0xFF24);
+                if (outFile != null) File.WriteAllBytes(outFile, new byte[0]);
+                return Ack();
+            }
+            if (cmd == 0x12)
+            {
+                Log("rx end");
+                if (ff23Count > 0) { ff23Count--; return Nak(0xFF23); }
+                return nakEnd ? Nak(0xFF21) : Ack();
+            }
+            Log("rx command " + cmd.ToString("X2"));
+            return Nak(0xFF10);
+        }
+
+        static byte[] DownloadFrame(List<byte> f, int hdr)
+        {
+            if (plainBlocks)
+            {
+                int len = f[hdr + 3];
+                Log("rx block len=" + len);
+                WriteData(-1, f.GetRange(hdr + 4, len).ToArray());
+                return Ack();
+            }
+            int kind = f[hdr + 8];
+            if (kind == 100)
+            {
+                uint size = BitConverter.ToUInt32(f.GetRange(hdr + 17, 4).ToArray(), 0);
+                string name = Encoding.ASCII.GetString(f.GetRange(hdr + 39, f.Count - hdr - 39 - 3).ToArray());
+                Log("rx init size=" + size + " name=" + name);
+                if (outFile != null) File.WriteAllBytes(outFile, new byte[0]);
+            }
+            else if (kind == 9)
+                Log("rx check");
+            else if (kind == 3 || kind == 6)
+            {
+                int len = f[hdr + 10] - 4;
+                int offset = (int)BitConverter.ToUInt32(f.GetRange(hdr + 13, 4).ToArray(), 0);
+                Log("rx block offset=" + offset + " len=" + len + (kind == 6 ? " last" : ""));
+                WriteData(offset, f.GetRange(hdr + 17, len).ToArray());
+            }
+            else
+                return Nak(0xFF10);
+            return Ack();
+        }
+
+        static void WriteData(int offset, byte[] data)
+        {
+            if (outFile == null) return;
+            using (var fs = new FileStream(outFile, FileMode.OpenOrCreate, FileAccess.Write))
+            {
+                fs.Position = offset < 0 ? fs.Length : offset;
+                fs.Write(data, 0, data.Length);
+            }
+        }
+    }
+}
