@@ -2368,6 +2368,7 @@ namespace CALBEREL
             {
                 wizGEAR.lblHint.Text = hint;
                 wizGEAR.lblHint.BackColor = SeldelioOrange;
+                wizGEAR.lblHint.Visible = hint.Length > 0;
 
             }
 
@@ -2498,6 +2499,7 @@ namespace CALBEREL
         private void GUI_CloseWizard()
         {
             ValuesAreValid = true;
+            this.Enabled = true;
             this.Close();
         }
 
