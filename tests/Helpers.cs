@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +24,23 @@ namespace Suite.Tests
             string dir = Path.Combine(Path.GetTempPath(), "suite-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>Runs the message loop of this thread until the condition holds.</summary>
+        public static void Pump(Func<bool> until, int ms = 10000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!until())
+            {
+                Assert.True(sw.ElapsedMilliseconds < ms, "condition not reached");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).FirstOrDefault();
         }
 
         public static int FreePort()
