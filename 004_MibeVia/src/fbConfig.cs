@@ -440,9 +440,9 @@ namespace MibeVia
 
         #region PROFIBUS
         
-        private static frmMOSEL GUI_I20_CreateMoselDialog(int selindex, int id1)
+        private static frmMOSEL GUI_I20_CreateMoselDialog(MappingObj mo, int id1)
         {
-            frmMOSEL frmMosel = new frmMOSEL(PLC_C3[selindex]);
+            frmMOSEL frmMosel = new frmMOSEL(mo);
 
             frmMosel.btnOk.Text = Core.DB_GetGuiStr(11);
             frmMosel.btnCancel.Text = Core.DB_GetGuiStr(10);
@@ -455,7 +455,7 @@ namespace MibeVia
         
         private static void GUI_I20_SelectPAD(int selindex)
         {
-            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(selindex, 20108);
+            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(PLC_C3[selindex], 20108);
 
             TreeNode currentnode = new TreeNode("DUMMY");
             MappingObj mObj;
@@ -497,7 +497,7 @@ namespace MibeVia
 
         private static void GUI_I20_SelectPED(int selindex)
         {
-            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(selindex,20109);
+            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(C3_PLC[selindex],20109);
 
             TreeNode currentnode = new TreeNode("DUMMY");
             MappingObj mObj;
@@ -696,7 +696,7 @@ namespace MibeVia
             }
 
 
-            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(selindex, n_guistr1);
+            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(mo, n_guistr1);
             GUI_I20I32_CreateMappingList_ALL(frmMosel, isPAD);
 
             frmMosel.Text = string.Format("{0} {1} = {2}", Core.DB_GetGuiStr(n_guistr2), selindex + 1, GUI_Ixx_PxDname(mo));
@@ -1267,7 +1267,7 @@ namespace MibeVia
             }
 
 
-            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(selindex, n_guistr1);
+            frmMOSEL frmMosel = GUI_I20_CreateMoselDialog(mo, n_guistr1);
             GUI_I20I32_CreateMappingList_ALL(frmMosel, isPAD);
 
             frmMosel.Text = string.Format("{0} {1} = {2}", Core.DB_GetGuiStr(n_guistr2), selindex + 1, GUI_Ixx_PxDname(mo));
