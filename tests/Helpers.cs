@@ -43,6 +43,32 @@ namespace Suite.Tests
             return (T)root.Controls.Find(name, true).FirstOrDefault();
         }
 
+        /// <summary>
+        /// Runs the action; every form that opens meanwhile (a modal dialog, a message box) is
+        /// handed to answer, which closes it. Returns "caption|text" of each form seen.
+        /// </summary>
+        public static List<string> WithDialogs(Action action, Action<Form> answer, params Form[] ignore)
+        {
+            var seen = new List<string>();
+            var known = new HashSet<Form>(Application.OpenForms.Cast<Form>().Concat(ignore));
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (known.Contains(f) || !f.Visible) continue;
+                    known.Add(f);
+                    var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    seen.Add(f.Text + "|" + (text == null ? "" : text.GetValue(f)));
+                    answer(f);
+                }
+            };
+            t.Start();
+            try { action(); }
+            finally { t.Stop(); }
+            return seen;
+        }
+
         public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
