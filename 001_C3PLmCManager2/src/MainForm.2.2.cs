@@ -62,11 +62,6 @@ namespace C3PLmC_Manager2
         }
 
         #region Version-Numbers
-        [System.Runtime.InteropServices.DllImport("kernel32")]
-        private static extern long GetPrivateProfileString(string section,
-                string key, string def, System.Text.StringBuilder retVal,
-                int size, string filePath);
-
         /// <summary>
         /// Reads a key from the package's info.txt. A missing key gives an empty string, and values
         /// are cut at 249 characters.

@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
 
-using Wellabex;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace C3PLmC_Manager2

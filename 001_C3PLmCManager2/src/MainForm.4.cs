@@ -7,42 +7,6 @@ namespace C3PLmC_Manager2
 {
     public partial class MainForm : Form
     {
-        enum FWP_CxxSTATEMACHINE
-            {
-            S01_StartUpload,
-            S02_PowerOFF,
-            S03_PowerON,
-            S04_WaitUploadFile1,
-            S05_WaitUploadFile2,
-            S06_WaitBootFlag,
-            S07_FTP_Transfer,
-            S08_TELNET_Modifications,
-
-            }
-
-        enum FWP_ExxSTATEMACHINE
-            {
-            S01_Connect,
-            S02_SetSwitchesFF_PowerOFF,
-            S03_PowerOn_SelectNetwork,
-            S04_StartFirmwareUpgrade,
-            S05_StartFirmwareUpgrade2,
-            S06_Wait_PPCBOOT,
-            S07_PPCBOOT_EVENT,
-            S08_Wait_REBOOT_WebServerNotFound,
-            S09_WEBSERVER_EVENT,
-            S10_TELNET_MODIFICATIONS,
-            S11_Wait_REBOOT_STARTINGWEBSERVER,
-            S12_WEBSERVER_STARTED_EVENT
-            }
-
-        enum FWP_UPGRADEMODE
-            {
-            CxxPowerPLmC,
-            ExxPowerPLmC,
-            ExxNetSettings
-            }
-
         #region StateMachine Cxx PowerPLmC
         void FWP_DoCxxStatemachine()
             {
@@ -328,7 +292,7 @@ namespace C3PLmC_Manager2
 
             GUI_LOG_CopyToClipBoard();
             
-            UpgradeWizard.Text = GUI_Exx_WizardCaption((int)FWP_ExxStateMachine,"");
+            UpgradeWizard.Text = GUI_Cxx_WizardCaption((int)FWP_CxxStateMachine,"");
             UpgradeWizard.bmpTop.Image = Properties.Resources.C3powerPLmCC1x;
             UpgradeWizard.GUI_BTN_SetText("","","Cancel");
 
@@ -417,7 +381,7 @@ namespace C3PLmC_Manager2
             // hostname is reset on every change of this box, whether it is checked or cleared.
             Boolean b = !chkConnectedViaCrossoverE20.Checked;
             edtGatewayE20.Enabled = b;
-            edtDnsIp.Enabled = b;
+            edtDnsE20.Enabled = b;
             edtHostnameE20.Text = "C3PowerPLmC-E20";
             }
 
@@ -477,8 +441,8 @@ namespace C3PLmC_Manager2
         }
 
         /// <summary>
-        /// Step numbers are the zero-based enum values, so S04_StartFirmwareUpgrade shows as "STEP
-        /// 3". The package name and the extra text are appended only when they are longer than two
+        /// Step numbers are the enum values, which start at 1, so S04_StartFirmwareUpgrade shows as
+        /// "STEP 4". The package name and the extra text are appended only when they are longer than two
         /// characters.
         /// </summary>
         public string GUI_Exx_WizardCaption(int step, String text)
@@ -495,7 +459,7 @@ namespace C3PLmC_Manager2
             }
 
         /// <summary>
-        /// The same caption rules apply here: the state index is zero-based, and a package name or
+        /// The same caption rules apply here: the state index starts at 1, and a package name or
         /// text of two characters or fewer is left out.
         /// </summary>
         public string GUI_Cxx_WizardCaption(int step,String text)
@@ -833,24 +797,13 @@ namespace C3PLmC_Manager2
         /// </summary>
         #region StateMachine E20 / E30 PowerPLmC network
 
-        enum TOOL_ExxNET_STATEMACHINE
-            {
-            S01_ConnectRS232,
-            S02_SetSwitchesFF_PowerOFF,
-            S03_PowerOn_SelectOK,
-            S04_ReadSettings,
-            S05_WriteSettings,
-            S06_END
-            }
-
-
         void TOOL_ExxNetSettings()
             {
             if (TOOL_NetStatemachine == TOOL_ExxNET_STATEMACHINE.S01_ConnectRS232)
                 {
                 GUI_HideControlForFWP(true);
                 tTERMINAL.Text = "Exx network settings";
-                UpgradeWizard.Text = GUI_Exx_WizardCaption((int)FWP_ExxStateMachine, "");
+                UpgradeWizard.Text = GUI_Exx_WizardCaption((int)TOOL_NetStatemachine, "");
                 UpgradeWizard.bmpTop.Image = Properties.Resources.ExxPC;
                 UpgradeWizard.GUI_BTN_SetText("", "Connected ..", "Cancel");
                 UpgradeWizard.lblTxt.Text = "Please connect powerPLmC with your PC\r\rRS232 (COMx)";
@@ -867,7 +820,7 @@ namespace C3PLmC_Manager2
             else if (TOOL_NetStatemachine == TOOL_ExxNET_STATEMACHINE.S02_SetSwitchesFF_PowerOFF)
                 {
                 //SetSwitches to STEP C1
-                UpgradeWizard.Text = GUI_Exx_WizardCaption((int)FWP_ExxStateMachine, "");
+                UpgradeWizard.Text = GUI_Exx_WizardCaption((int)TOOL_NetStatemachine, "");
                 UpgradeWizard.bmpTop.Image = Properties.Resources.SWITCH_FF;
                 UpgradeWizard.GUI_BTN_SetText("", "Next.. ", "Cancel");
                 UpgradeWizard.lblTxt.Text = "1. PowerOFF Exx PowerPLmC\r\r2. Set switches SW-H and SW-L to FF\r\r 3. PowerON Exx PowerPLmC\r\r and click to try to connect the PowerPLmC";

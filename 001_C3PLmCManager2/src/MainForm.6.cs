@@ -60,7 +60,15 @@ namespace C3PLmC_Manager2
 			/// </summary>
 			CxxPowerPLmC = 0,
 			ExxPowerPLmC,
-			ExxNetSettings
+			ExxNetSettings,
+
+			// Betriebsarten des Startdialogs (SelectedUpgradeMode); 1 und 2 sind die Exx-Modi
+			FWP_CXX_CMD = 0,
+			FWP_EXX_CMD = 1,
+			FWP_EXX_SERVICE = 2,
+			FWP_CXX_CMD_CFU = 3,
+			FWP_WIZARD = 4,
+			TOOL_EXX_NETTOOL = 5
 		}
 		#endregion
 		#region enum FWP_ExxSTATEMACHINE

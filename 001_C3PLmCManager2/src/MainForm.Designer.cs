@@ -59,6 +59,7 @@ namespace C3PLmC_Manager2
             this.edtIPE20 = new System.Windows.Forms.MaskedTextBox();
             this.chkConnectedViaCrossoverE20 = new System.Windows.Forms.CheckBox();
             this.toolStrip2 = new System.Windows.Forms.ToolStrip();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.tbtnRS232 = new System.Windows.Forms.ToolStripDropDownButton();
             this.menSelectComPortC3 = new System.Windows.Forms.ToolStripMenuItem();
@@ -201,6 +202,14 @@ namespace C3PLmC_Manager2
             // 
             // tsMANUAL
             // 
+            this.tsMANUAL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tbtnRS232,
+            this.tbtnTELNET,
+            this.tbtnFTP,
+            this.tbtnTFTP,
+            this.tbtnCopyClipboard,
+            this.toolStripDropDownButton3,
+            this.menFile});
             this.tsMANUAL.Location = new System.Drawing.Point(3, 3);
             this.tsMANUAL.Name = "tsMANUAL";
             this.tsMANUAL.Size = new System.Drawing.Size(718, 25);
@@ -254,6 +263,7 @@ namespace C3PLmC_Manager2
             this.tCxxPowerPLmC.Controls.Add(this.pictureBox1);
             this.tCxxPowerPLmC.Controls.Add(this.btnStartDownload);
             this.tCxxPowerPLmC.Controls.Add(this.gbxCxxPowerPLmc);
+            this.tCxxPowerPLmC.Controls.Add(this.toolStrip1);
             this.tCxxPowerPLmC.Location = new System.Drawing.Point(4, 22);
             this.tCxxPowerPLmC.Name = "tCxxPowerPLmC";
             this.tCxxPowerPLmC.Padding = new System.Windows.Forms.Padding(3);
@@ -284,6 +294,7 @@ namespace C3PLmC_Manager2
             this.btnStartDownload.Name = "btnStartDownload";
             this.btnStartDownload.Size = new System.Drawing.Size(281, 87);
             this.btnStartDownload.TabIndex = 3;
+            this.btnStartDownload.Text = "Start Cxx upgrade";
             this.btnStartDownload.UseVisualStyleBackColor = true;
             this.btnStartDownload.Click += new System.EventHandler(this.btnStartDownload_Click);
             // 
@@ -493,6 +504,7 @@ namespace C3PLmC_Manager2
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(281, 87);
             this.button1.TabIndex = 9;
+            this.button1.Text = "Start Exx upgrade";
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -678,11 +690,27 @@ namespace C3PLmC_Manager2
             // 
             // toolStrip2
             // 
+            this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripDropDownButton5,
+            this.toolStripDropDownButton4,
+            this.toolStripDropDownButton6});
             this.toolStrip2.Location = new System.Drawing.Point(3, 3);
             this.toolStrip2.Name = "toolStrip2";
             this.toolStrip2.Size = new System.Drawing.Size(718, 25);
             this.toolStrip2.TabIndex = 6;
             this.toolStrip2.Text = "toolStrip2";
+            // 
+            // toolStrip1
+            // 
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripDropDownButton1,
+            this.toolStripDropDownButton2,
+            this.menFirmwarePackage});
+            this.toolStrip1.Location = new System.Drawing.Point(3, 3);
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Size = new System.Drawing.Size(718, 25);
+            this.toolStrip1.TabIndex = 5;
+            this.toolStrip1.Text = "toolStrip1";
             // 
             // pictureBox2
             // 

@@ -13,7 +13,6 @@ using Network;
 using Network.Servers;
 using FTPLib;
 using TNServer;
-using ZipLib;
 using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
@@ -72,7 +71,6 @@ namespace C3PLmC_Manager2
 		dlgChangeExxNetParams dlgNET;
 		Network.Servers.TFTPServer	TFTP_Server = null;
 		DateTime	FWP_StartTime;
-		bool		FWP_FirmwarePackageSelected;
 		string		FWP_PackageName;
 		string		FWP_FirmwareVersion;
 		string		FWP_MacroFilePath;
@@ -87,8 +85,7 @@ namespace C3PLmC_Manager2
 		FWP_UPGRADEMODE	       FWP_UpgradeMode;
 		TOOL_ExxNET_STATEMACHINE  TOOL_NetStatemachine;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-
-		public static FTPLib.FTP ftplib;
+		private System.Windows.Forms.ToolStrip toolStrip1;
 
 		private System.Windows.Forms.TabControl tabControl;
 		private System.Windows.Forms.TabPage tTERMINAL;
@@ -411,15 +408,18 @@ namespace C3PLmC_Manager2
 
 		private void GUI_HideControlForFWP(bool hideit) 
 			{
-			// Both device tabs are removed whatever hideit is, so after this only the terminal tab
+			// With hideit true both device tabs are removed, so after this only the terminal tab
 			// can be selected.
 			tabControl.SelectedIndex = 0;
 
 			lblUpgradeStatus1.Visible = hideit;
 			lblUpgradeStatus2.Visible = hideit;
 
-			tabControl.TabPages.Remove(tCxxPowerPLmC);
-			tabControl.TabPages.Remove(tExxPowerPLmC);
+			if (hideit)
+				{
+				tabControl.TabPages.Remove(tCxxPowerPLmC);
+				tabControl.TabPages.Remove(tExxPowerPLmC);
+				}
 			tsMANUAL.Visible  = !hideit;
 			pnlManual.Visible = !hideit;
 			// With hideit true, the terminal tab is renamed to serve as the upgrade log.

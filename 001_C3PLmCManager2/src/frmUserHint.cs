@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace C3PLmC_Manager2
+{
+    public partial class frmUserHint : Form
+    {
+        public frmUserHint()
+        {
+            InitializeComponent();
+        }
+    }
+}
