@@ -1,18 +1,25 @@
-// STAND-IN (stubs/): plays the C3 drive at the other end of the serial link, which the serial-port
+// STAND-IN (stubs/): plays the device at the other end of the serial link, which the serial-port
 // stand-in (stubs/SerialPort.cs) reaches over TCP on loopback. No real device is rebuilt here.
 //
 //   mono Device.exe --listen 127.0.0.1:5001 --objects OBJ.TXT [--out RECEIVED.BIN]
 //                   [--ff23 N] [--nak-start] [--nak-end] [--silent]
+//   mono Device.exe --listen 127.0.0.1:5001 --exx ENV.TXT
+//   either with [--net 127.0.0.2 --ftproot DIR] for the controller's FTP server and telnet shell
 //
-// C3 drive role:
-//  - ASCII object reads "[adr]o<idx>.<sub>\r" (or "o<idx>,<sub>") answered from the object table
-//    file (lines "idx.sub=value"), unknown objects with "!FF01".
+// C3 drive / Cxx controller (--objects):
+//  - ASCII object reads "[adr]o<idx>.<sub>\r" or "o<idx>,<sub>\r" answered from the object table
+//    file (lines "idx.sub=value"), unknown objects with "!FF01"; writes "o<idx>,<sub>=<value>\r"
+//    change the table and are answered with ">".
 //  - binary frames C4/C5/C7 (commands) and D4/D5/D7 (download), CRC-16 (poly 0x1021, high byte
 //    first) checked; answer ACK 06 01 00 00 00 00, or NAK 07 01 <err hi> <err lo> 00 00.
 //  - start 0x11 (argument 100: EtherCAT blocks, 101: plain blocks), EtherCAT init/check/blocks,
 //    end 0x12; the data of the download blocks is written to --out.
 //  - --ff23 N: NAK FF23 (down/upload activated) on the first N end commands; --nak-start: NAK the
 //    start command; --nak-end: NAK FF21 on the end command; --silent: never answer.
+// Exx monitor (--exx): prompt "=> "; printenv/setenv/saveenv on the variables of the env file
+// (lines "name=value", written back by saveenv); any other line is answered with the prompt.
+// --net: FTP server (user root, empty password) and telnet shell (cd, chmod, reboot, exit) on port
+// 21 and 23 of that loopback address, serving the folder --ftproot.
 // Every received command is printed on standard output, one line each.
 using System;
 using System.Collections.Generic;
@@ -26,9 +33,12 @@ namespace Device
     class Program
     {
         static Dictionary<string, string> objects = new Dictionary<string, string>();
+        static Dictionary<string, string> env;
+        static string envFile;
         static string outFile;
         static int ff23Count;
         static bool nakStart, nakEnd, silent, plainBlocks;
+        static string net, ftpRoot = ".";
         static ushort[] crcTable = new ushort[256];
 
         static int Main(string[] args)
@@ -45,6 +55,9 @@ namespace Device
                     case "--nak-start": nakStart = true; break;
                     case "--nak-end": nakEnd = true; break;
                     case "--silent": silent = true; break;
+                    case "--exx": envFile = args[++i]; env = ReadTable(envFile); break;
+                    case "--net": net = args[++i]; break;
+                    case "--ftproot": ftpRoot = Path.GetFullPath(args[++i]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -55,6 +68,7 @@ namespace Device
                 crcTable[i] = (ushort)c;
             }
 
+            if (net != null) DeviceNet.Start(net, ftpRoot);
             int colon = listen.LastIndexOf(':');
             var server = new TcpListener(IPAddress.Parse(listen.Substring(0, colon)), int.Parse(listen.Substring(colon + 1)));
             server.Start();
@@ -79,12 +93,19 @@ namespace Device
 
         static void LoadObjects(string path)
         {
+            foreach (var kv in ReadTable(path)) objects[kv.Key.Replace(',', '.')] = kv.Value;
+        }
+
+        static Dictionary<string, string> ReadTable(string path)
+        {
+            var table = new Dictionary<string, string>();
             foreach (string line in File.ReadAllLines(path))
             {
                 int eq = line.IndexOf('=');
                 if (line.StartsWith("#") || eq < 0) continue;
-                objects[line.Substring(0, eq).Trim().Replace(',', '.')] = line.Substring(eq + 1).Trim();
+                table[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
             }
+            return table;
         }
 
         static void Serve(NetworkStream s)
@@ -98,7 +119,7 @@ namespace Device
                 while (buf.Count > 0)
                 {
                     byte[] answer;
-                    int used = IsFrameHeader(buf[0]) ? TakeFrame(buf, out answer) : TakeLine(buf, out answer);
+                    int used = env == null && IsFrameHeader(buf[0]) ? TakeFrame(buf, out answer) : TakeLine(buf, out answer);
                     if (used == 0) break;
                     buf.RemoveRange(0, used);
                     if (answer != null && !silent) s.Write(answer, 0, answer.Length);
@@ -125,13 +146,50 @@ namespace Device
             if (cr < 0) return 0;
             string line = Encoding.ASCII.GetString(buf.GetRange(0, cr).ToArray()).Trim();
             Log("rx " + line);
-            int o = line.IndexOf('o');
-            if (o < 0) return cr + 1;
-            string key = line.Substring(o + 1).Replace(',', '.');
-            string value;
-            if (!objects.TryGetValue(key, out value)) value = "!FF01";
-            answer = Encoding.ASCII.GetBytes(value + "\r");
+            string reply = env != null ? Monitor(line) : ObjectAccess(line);
+            if (reply != null) answer = Encoding.ASCII.GetBytes(reply);
             return cr + 1;
+        }
+
+        static string ObjectAccess(string line)
+        {
+            int o = line.IndexOf('o');
+            if (o < 0) return "!FF10\r";
+            string key = line.Substring(o + 1).Replace(',', '.'), value;
+            int eq = key.IndexOf('=');
+            if (eq > 0)
+            {
+                objects[key.Substring(0, eq).Trim()] = key.Substring(eq + 1).Trim();
+                return ">\r";
+            }
+            if (!objects.TryGetValue(key.Trim(), out value)) value = "!FF01";
+            return value + "\r";
+        }
+
+        // ---------------------------------------------------------------- Exx monitor
+        const string Prompt = "=> ";
+
+        static string Monitor(string line)
+        {
+            string[] word = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string cmd = word.Length > 0 ? word[0] : "", value;
+            if (cmd == "printenv" && word.Length > 1)
+                return env.TryGetValue(word[1], out value)
+                    ? word[1] + "=" + value + "\r\n" + Prompt
+                    : "## Error: \"" + word[1] + "\" not defined\r\n" + Prompt;
+            if (cmd == "setenv" && word.Length > 1)
+            {
+                if (word.Length > 2) env[word[1]] = word[2];
+                else env.Remove(word[1]);
+            }
+            else if (cmd == "saveenv")
+            {
+                var lines = new List<string>();
+                foreach (var kv in env) lines.Add(kv.Key + "=" + kv.Value);
+                File.WriteAllLines(envFile, lines.ToArray());
+                return "Saving Environment to Flash...\r\n" + Prompt;
+            }
+            return Prompt;
         }
 
         // ---------------------------------------------------------------- binary frames
