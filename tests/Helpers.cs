@@ -69,6 +69,22 @@ namespace Suite.Tests
             return seen;
         }
 
+        public static IEnumerable<Control> AllControls(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control k in AllControls(c)) yield return k;
+            }
+        }
+
+        /// <summary>Answers Mono's file dialog: types the path as the file name and opens it.</summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+        }
+
         public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
