@@ -516,6 +516,13 @@ namespace C3PLmC_Manager2
         //------------------------------------------------------------
         private void RS232_StopTimeoutTimer()
         {
+            // RS232_DataReceived calls this on the serial port's worker thread; the timer belongs
+            // to the UI thread, so the stop is handed to it.
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(timeoutTimer.Stop));
+                return;
+            }
             timeoutTimer.Stop();
         }
         //------------------------------------------------------------
