@@ -20,6 +20,7 @@
 // (lines "name=value", written back by saveenv); any other line is answered with the prompt.
 // --net: FTP server (user root, empty password) and telnet shell (cd, chmod, reboot, exit) on port
 // 21 and 23 of that loopback address, serving the folder --ftproot.
+// Power: lines "power off" / "power on" on standard input switch the device (see DevicePower.cs).
 // Every received command is printed on standard output, one line each.
 using System;
 using System.Collections.Generic;
@@ -30,7 +31,7 @@ using System.Text;
 
 namespace Device
 {
-    class Program
+    partial class Program
     {
         static Dictionary<string, string> objects = new Dictionary<string, string>();
         static Dictionary<string, string> env;
@@ -58,6 +59,7 @@ namespace Device
                     case "--exx": envFile = args[++i]; env = ReadTable(envFile); break;
                     case "--net": net = args[++i]; break;
                     case "--ftproot": ftpRoot = Path.GetFullPath(args[++i]); break;
+                    case "--images": images = args[++i].Split(','); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -69,6 +71,7 @@ namespace Device
             }
 
             if (net != null) DeviceNet.Start(net, ftpRoot);
+            StartPowerSwitch();
             int colon = listen.LastIndexOf(':');
             var server = new TcpListener(IPAddress.Parse(listen.Substring(0, colon)), int.Parse(listen.Substring(colon + 1)));
             server.Start();
@@ -110,11 +113,13 @@ namespace Device
 
         static void Serve(NetworkStream s)
         {
+            current = s;
             var buf = new List<byte>();
             byte[] chunk = new byte[4096];
             int n;
             while ((n = Read(s, chunk)) > 0)
             {
+                if (!powered) continue;   // switched off: what arrives is lost
                 for (int i = 0; i < n; i++) buf.Add(chunk[i]);
                 while (buf.Count > 0)
                 {
@@ -122,7 +127,7 @@ namespace Device
                     int used = env == null && IsFrameHeader(buf[0]) ? TakeFrame(buf, out answer) : TakeLine(buf, out answer);
                     if (used == 0) break;
                     buf.RemoveRange(0, used);
-                    if (answer != null && !silent) s.Write(answer, 0, answer.Length);
+                    if (answer != null && !silent) lock (s) s.Write(answer, 0, answer.Length);
                 }
             }
         }
@@ -177,7 +182,9 @@ namespace Device
                 return env.TryGetValue(word[1], out value)
                     ? word[1] + "=" + value + "\r\n" + Prompt
                     : "## Error: \"" + word[1] + "\" not defined\r\n" + Prompt;
-            if (cmd == "setenv" && word.Length > 1)
+            if (cmd == "run")
+                UpdateExx();
+            else if (cmd == "setenv" && word.Length > 1)
             {
                 if (word.Length > 2) env[word[1]] = word[2];
                 else env.Remove(word[1]);
