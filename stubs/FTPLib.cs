@@ -24,6 +24,7 @@ namespace FTPLib
             Disconnect();
             client = new FtpClient(host, user, pass);
             client.Config.DataConnectionType = FtpDataConnectionType.AutoPassive;
+            client.Config.SanitizeTraversal = false;   // the callers change to ".."
             client.Connect();
         }
 

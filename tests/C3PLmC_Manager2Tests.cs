@@ -28,7 +28,7 @@ namespace Suite.Tests
             public readonly string Dir = Helpers.NewDir(), Root;
             public readonly Helpers.Proc Cxx, Exx;
 
-            public Devices(string cxxObjects = CxxObjects)
+            public Devices(string cxxObjects = CxxObjects, string images = "APP.IMG", string net = "127.0.0.2")
             {
                 Root = Path.Combine(Dir, "root");
                 Directory.CreateDirectory(Path.Combine(Root, "bin"));
@@ -36,9 +36,17 @@ namespace Suite.Tests
                 File.WriteAllText(Path.Combine(Dir, "CXX.TXT"), cxxObjects);
                 File.WriteAllText(Path.Combine(Dir, "EXX.TXT"), ExxEnv);
                 Dictionary<string, string> cxx, exx;
-                Cxx = Helpers.StartDevice(Dir, out cxx, "--objects CXX.TXT --net 127.0.0.2 --ftproot root");
+                Cxx = Helpers.StartDevice(Dir, out cxx, "--objects CXX.TXT --net " + net + " --ftproot root --images " + images);
                 Exx = Helpers.StartDevice(Dir, out exx, "--exx EXX.TXT");
                 Environment.SetEnvironmentVariable("SERIALPORTS", cxx["SERIALPORTS"] + ";" + exx["SERIALPORTS"].Replace("COM1", "COM2"));
+            }
+
+            /// <summary>Switches a device as a person does, once each, when the program's hint asks for it.</summary>
+            public void Power(Helpers.Proc device, string hint, HashSet<string> done)
+            {
+                foreach (string state in new[] { "OFF", "ON" })
+                    if (hint.ToUpper().Contains("POWER " + state) && done.Add(state))
+                        device.P.StandardInput.WriteLine("power " + state.ToLower());
             }
 
             public void Dispose()
@@ -51,11 +59,12 @@ namespace Suite.Tests
         /// <summary>MainForm in this process, started through its run-mode dialog (4 = FWP_WIZARD).</summary>
         sealed class Manager : IDisposable
         {
-            public readonly MainForm Form = new MainForm(new string[0]);
+            public readonly MainForm Form;
             public List<string> Dialogs;
 
-            public Manager(int mode = 4, Action<Form> answer = null)
+            public Manager(int mode = 4, Action<Form> answer = null, params string[] args)
             {
+                Form = new MainForm(args);
                 Dialogs = Helpers.WithDialogs(() => { Form.Show(); Application.DoEvents(); }, f =>
                 {
                     if (!(f is dlgSelectRunMode)) { (answer ?? Cancel)(f); return; }
@@ -112,10 +121,12 @@ namespace Suite.Tests
             }
         }
 
-        static void PickAdapter(Form f)
+        static void PickAdapter(Form f) { PickAdapter(f, "127.0.0.1"); }
+
+        static void PickAdapter(Form f, string ip)
         {
             var cbx = Helpers.Find<ComboBox>(f, "cbxNetcards");
-            cbx.SelectedIndex = cbx.Items.Cast<string>().ToList().FindIndex(s => s.Contains("127.0.0.1"));
+            cbx.SelectedIndex = cbx.Items.Cast<string>().ToList().FindIndex(s => s.Contains(" IP: " + ip + " "));
             f.DialogResult = DialogResult.OK;
         }
 
@@ -421,6 +432,73 @@ namespace Suite.Tests
                 for (int i = 0; i < 12; i++) m.Cmd("C3IP");
             }
             Assert.Single(Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*").Where(f => !before.Contains(f)));
+        }
+
+        // The program takes only addresses whose first two groups are 2 or more; .ci/run adds this
+        // loopback address as adapter lo:fw, and the device answers at the next address.
+        const string Adapter = "127.2.2.1", DeviceIP = "127.2.2.2";
+
+        /// <summary>
+        /// Runs an upgrade from the run-mode dialog to its end: the wizard pages are confirmed, the
+        /// package chosen, the adapter lo picked, the device switched when the hint says so.
+        /// Returns the wizard pages seen.
+        /// </summary>
+        static List<string> Upgrade(Devices d, Manager m, Helpers.Proc device, string pfp)
+        {
+            var switched = new HashSet<string>();
+            var pages = new List<string>();
+            m.Wait(() =>
+            {
+                var hint = Application.OpenForms.OfType<frmUserHint>().FirstOrDefault();
+                if (hint != null && hint.Visible) d.Power(device, hint.lbl.Text, switched);
+                return m.Closed;
+            }, f =>
+            {
+                var page = f as frmUpgradeWizard;
+                if (page != null) pages.Add(page.Text + "|" + page.lblTxt.Text);
+                if (page != null) f.DialogResult = page.lblTxt.Text.StartsWith("Update Successful") ? DialogResult.Cancel : DialogResult.OK;
+                else if (f is dlgSelectNetAdapter) PickAdapter(f, Adapter);
+                else if (f.Text.Contains("firmware package")) Helpers.ChooseFile(f, pfp);
+                else if (!(f is frmUserHint)) f.DialogResult = DialogResult.No;
+            }, 120000);
+            return pages;
+        }
+
+        [Fact]
+        public void CxxUpgrade_C2x_PowerCycle_TftpFtpTelnet()
+        {
+            string pfp = Package(Helpers.NewDir(), "C20A.IMG", "C20B.IMG");
+            using (var d = new Devices(CxxObjects.Replace("60.1=1", "60.1=0"), "C20A.IMG,C20B.IMG", DeviceIP))
+            using (var m = new Manager(0))
+            {
+                var pages = Upgrade(d, m, d.Cxx, pfp);
+                Assert.StartsWith("STEP 1 Cxx PowerPLmC firmware upgrade|Please select firmware package", pages[0]);
+                Assert.Equal("STEP 8 Cxx PowerPLmC firmware upgrade [TestPkg]|Update Successful\r\r Updated firmware files: 2\r\rTestPkg\r1.0", pages.Last());
+                Assert.True(m.Closed);
+                string dev = d.Cxx.Output;
+                foreach (string line in new[] { "rx o60,1=1", "power off", "power on", "tftp C20A.IMG 3000 bytes", "tftp C20B.IMG 3000 bytes", "boot flag cleared",
+                                                "ftp STOR webserver", "ftp STOR webserver_conf.xml", "telnet cd bin", "telnet chmod 740 webserver", "telnet reboot" })
+                    Assert.Contains(line, dev);
+                Assert.True(File.Exists(Path.Combine(d.Root, "bin", "webserver")));
+                Assert.True(File.Exists(Path.Combine(d.Root, "etc", "webserver_conf.xml")));
+                Assert.Contains(Clipboard.GetText().Split('\r'), l => l.StartsWith("C2x Firmware download finished"));   // the log, copied at the end
+            }
+        }
+
+        [Fact]
+        public void CxxUpgrade_C1x_FromCommandLine_EndsWithoutFtp()
+        {
+            string pfp = Package(Helpers.NewDir(), "APP.IMG");
+            using (var d = new Devices(CxxObjects.Replace("60.1=1", "60.1=0"), "APP.IMG", DeviceIP))
+            using (var m = new Manager(0, null, "CFU"))   // any argument: the Cxx upgrade without the run-mode dialog
+            {
+                var pages = Upgrade(d, m, d.Cxx, pfp);
+                Assert.Empty(m.Dialogs);
+                Assert.EndsWith("Updated firmware files: 1\r\rTestPkg\rSMX Update", pages.Last());
+                Assert.Contains("tftp APP.IMG 3000 bytes", d.Cxx.Output);
+                Assert.DoesNotContain("ftp USER", d.Cxx.Output);
+                Assert.Contains(Clipboard.GetText().Split('\r'), l => l.StartsWith("C1x Firmware download finished"));
+            }
         }
     }
 }

@@ -45,7 +45,8 @@ namespace Suite.Tests
 
         /// <summary>
         /// Runs the action; every form that opens meanwhile (a modal dialog, a message box) is
-        /// handed to answer, which closes it. Returns "caption|text" of each form seen.
+        /// handed to answer, which closes it; a form shown again is handed on again. Returns
+        /// "caption|text" of each form seen.
         /// </summary>
         public static List<string> WithDialogs(Action action, Action<Form> answer, params Form[] ignore)
         {
@@ -54,7 +55,9 @@ namespace Suite.Tests
             var t = new System.Windows.Forms.Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                var open = Application.OpenForms.Cast<Form>().ToList();
+                known.RemoveWhere(f => !ignore.Contains(f) && (!f.Visible || !open.Contains(f)));   // a dialog shown again counts anew
+                foreach (Form f in open)
                 {
                     if (known.Contains(f) || !f.Visible) continue;
                     known.Add(f);
