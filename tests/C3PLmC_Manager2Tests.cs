@@ -28,7 +28,7 @@ namespace Suite.Tests
             public readonly string Dir = Helpers.NewDir(), Root;
             public readonly Helpers.Proc Cxx, Exx;
 
-            public Devices(string cxxObjects = CxxObjects, string images = "APP.IMG", string net = "127.0.0.2")
+            public Devices(string cxxObjects = CxxObjects, string images = "APP.IMG", string net = "127.0.0.2", bool exxOnNet = false)
             {
                 Root = Path.Combine(Dir, "root");
                 Directory.CreateDirectory(Path.Combine(Root, "bin"));
@@ -36,8 +36,9 @@ namespace Suite.Tests
                 File.WriteAllText(Path.Combine(Dir, "CXX.TXT"), cxxObjects);
                 File.WriteAllText(Path.Combine(Dir, "EXX.TXT"), ExxEnv);
                 Dictionary<string, string> cxx, exx;
-                Cxx = Helpers.StartDevice(Dir, out cxx, "--objects CXX.TXT --net " + net + " --ftproot root --images " + images);
-                Exx = Helpers.StartDevice(Dir, out exx, "--exx EXX.TXT");
+                string netSide = " --net " + net + " --ftproot root";
+                Cxx = Helpers.StartDevice(Dir, out cxx, "--objects CXX.TXT --images " + images + (exxOnNet ? "" : netSide));
+                Exx = Helpers.StartDevice(Dir, out exx, "--exx EXX.TXT" + (exxOnNet ? netSide : ""));
                 Environment.SetEnvironmentVariable("SERIALPORTS", cxx["SERIALPORTS"] + ";" + exx["SERIALPORTS"].Replace("COM1", "COM2"));
             }
 
@@ -443,7 +444,7 @@ namespace Suite.Tests
         /// package chosen, the adapter lo picked, the device switched when the hint says so.
         /// Returns the wizard pages seen.
         /// </summary>
-        static List<string> Upgrade(Devices d, Manager m, Helpers.Proc device, string pfp)
+        static List<string> Upgrade(Devices d, Manager m, Helpers.Proc device, string pfp, string adapter = Adapter)
         {
             var switched = new HashSet<string>();
             var pages = new List<string>();
@@ -455,9 +456,14 @@ namespace Suite.Tests
             }, f =>
             {
                 var page = f as frmUpgradeWizard;
-                if (page != null) pages.Add(page.Text + "|" + page.lblTxt.Text);
-                if (page != null) f.DialogResult = page.lblTxt.Text.StartsWith("Update Successful") ? DialogResult.Cancel : DialogResult.OK;
-                else if (f is dlgSelectNetAdapter) PickAdapter(f, Adapter);
+                if (page != null)
+                {
+                    pages.Add(page.Text + "|" + page.lblTxt.Text);
+                    if (page.lblTxt.Text.Contains("PowerOFF the PowerPLmC"))   // the user switches the device off and on
+                        foreach (string state in new[] { "off", "on" }) device.P.StandardInput.WriteLine("power " + state);
+                    f.DialogResult = page.lblTxt.Text.Contains("Update Successful") ? DialogResult.Cancel : DialogResult.OK;
+                }
+                else if (f is dlgSelectNetAdapter) PickAdapter(f, adapter);
                 else if (f.Text.Contains("firmware package")) Helpers.ChooseFile(f, pfp);
                 else if (!(f is frmUserHint)) f.DialogResult = DialogResult.No;
             }, 120000);
@@ -498,6 +504,35 @@ namespace Suite.Tests
                 Assert.Contains("tftp APP.IMG 3000 bytes", d.Cxx.Output);
                 Assert.DoesNotContain("ftp USER", d.Cxx.Output);
                 Assert.Contains(Clipboard.GetText().Split('\r'), l => l.StartsWith("C1x Firmware download finished"));
+            }
+        }
+
+        [Theory]
+        [InlineData(2, "E30.IMG")]   // FWP_EXX_SERVICE, [E3X]: PPCBOOT, power cycle, webserver over FTP and telnet
+        [InlineData(1, "E20.IMG")]   // FWP_EXX_CMD, [E2X]: an E20 image ends the upgrade at PPCBOOT
+        public void ExxUpgrade_MacroUpdatePpcbootWebserver(int mode, string image)
+        {
+            string pfp = Package(Helpers.NewDir(), "E20.IMG", "E30.IMG");
+            using (var d = new Devices(exxOnNet: true))
+            using (var m = new Manager(mode))
+            {
+                var pages = Upgrade(d, m, d.Exx, pfp, "127.0.0.1");
+                string dev = d.Exx.Output, env = File.ReadAllText(Path.Combine(d.Dir, "EXX.TXT"));
+                Assert.Contains("ipaddr=127.0.0.2", env);   // settings written and saved
+                Assert.Contains("rx setenv bootfile " + image, dev);   // the package's macro
+                Assert.Contains("rx run update", dev);
+                Assert.Contains("tftp " + image + " 3000 bytes", dev);
+                if (image == "E20.IMG")
+                {
+                    Assert.StartsWith("|E20 Update Successful\rPlease reset switches to 00\r\r Updated firmware files: 1", pages.Last());
+                    Assert.DoesNotContain("ftp USER", dev);
+                    return;
+                }
+                foreach (string line in new[] { "tx WEBSERVER: NOT FOUND", "ftp STOR webserver", "ftp STOR webserver_conf.xml", "telnet chmod 740 webserver", "telnet reboot", "tx Starting WEB SERVER ... done" })
+                    Assert.Contains(line, dev);
+                Assert.Contains(m.Log, l => l.StartsWith(">PPCBOOT"));
+                Assert.StartsWith("STEP 12 Exx PowerPLmC firmware upgrade [TestPkg]|Update Successful\r\r Updated firmware files: 1\r\rTestPkg\r2.0", pages.Last());
+                Assert.True(m.Closed);
             }
         }
     }
