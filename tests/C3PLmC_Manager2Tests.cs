@@ -535,5 +535,91 @@ namespace Suite.Tests
                 Assert.True(m.Closed);
             }
         }
+
+        [Fact]
+        public void CxxUpgrade_StopsOnSettingsError_ClosesWithoutDevice()
+        {
+            string pfp = Package(Helpers.NewDir(), "APP.IMG");
+            using (var d = new Devices(CxxObjects.Replace("9.1=20240101", "9.1=19990101"), "APP.IMG", DeviceIP))
+            using (var m = new Manager(0))
+            {
+                var seen = new List<string>();
+                m.Wait(() => seen.Any(t => t.StartsWith("ERROR Writing Cxx settings|")), f =>
+                {
+                    seen.Add(f.Text + "|");
+                    if (f is dlgSelectNetAdapter) PickAdapter(f, Adapter);
+                    else if (f.Text.Contains("firmware package")) Helpers.ChooseFile(f, pfp);
+                    else f.DialogResult = DialogResult.OK;
+                });
+                Assert.Contains("ERR: Compax3 C3Cxx not configured !", m.Log);
+                Assert.False(m.Closed);
+                Assert.DoesNotContain("rx o860,3", d.Cxx.Output);
+                Assert.True(m.Field<Panel>("pnlManual").Visible);   // the terminal is back
+            }
+            using (var d = new Devices())
+            using (var m = new Manager(0))
+            {
+                d.Cxx.Dispose();   // nothing answers on COM1
+                var seen = m.Wait(() => m.Closed, f =>
+                {
+                    if (f.Text.Contains("firmware package")) Helpers.ChooseFile(f, pfp);
+                    else f.DialogResult = f is dlgSelectComPort ? DialogResult.Cancel : DialogResult.OK;
+                });
+                Assert.Contains("Select Comport with connected C3 Cxx PowerPLmC|", seen);
+            }
+        }
+
+        [Fact]
+        public void ExxNetTool_ReadRefreshWrite_CancelEnds()
+        {
+            using (var d = new Devices())
+            using (var m = new Manager(5))
+            {
+                dlgChangeExxNetParams dlg = null;
+                m.Wait(() => (dlg = Application.OpenForms.OfType<dlgChangeExxNetParams>().FirstOrDefault()) != null && dlg.edtGatewayE2xx.Text == "192.168.001.003",
+                    f => { if (f is frmUpgradeWizard) f.DialogResult = DialogResult.OK; });
+                Assert.Equal("exx", dlg.edtHostnameExx.Text);
+                Assert.Equal("192.168.001.030", dlg.edtIPExx.Text);
+                dlg.edtIPExx.Text = "192.168.001.099";
+                dlg.btnRefresh.PerformClick();
+                Assert.Equal("192.168.001.030", dlg.edtIPExx.Text);
+                dlg.edtIPExx.Text = "192.168.001.044";
+                dlg.edtHostnameExx.Text = "plant7";
+                dlg.btnWrite.PerformClick();
+                Assert.False(m.PortOpen);
+                Assert.False(dlg.Visible);
+                string env = File.ReadAllText(Path.Combine(d.Dir, "EXX.TXT"));
+                Assert.Contains("ipaddr=192.168.1.44", env);
+                Assert.Contains("hostname=plant7", env);
+            }
+            using (var d = new Devices())
+            using (var m = new Manager(5))
+            {
+                dlgChangeExxNetParams dlg = null;
+                m.Wait(() => (dlg = Application.OpenForms.OfType<dlgChangeExxNetParams>().FirstOrDefault()) != null,
+                    f => { if (f is frmUpgradeWizard) f.DialogResult = DialogResult.OK; });
+                dlg.btnCancel.PerformClick();
+                Assert.True(m.Closed);
+            }
+        }
+
+        [Fact]
+        public void SerialListener_LogsUnsolicitedLines()
+        {
+            string pfp = Package(Helpers.NewDir(), "E20.IMG");
+            using (var d = new Devices())
+            using (var m = new Manager())
+            {
+                m.Menu("openFirmwarepackageToolStripMenuItem2", f => Helpers.ChooseFile(f, pfp));
+                m.Menu("menStartTFTPServer");
+                m.Cmd("EXXCOM");
+                m.Cmd("COM setenv bootfile E20.IMG");
+                m.Cmd("COM setenv serverip 127.0.0.1");
+                m.Cmd("COM run update");   // the device loads the image, then reports on its own
+                m.Wait(() => m.Log.Contains(">PPCBOOT: E20.IMG written to flash"), Manager.Cancel, 10000);
+                Assert.Contains("tftp E20.IMG 3000 bytes", d.Exx.Output);
+                m.Menu("menStopTFTPServer");
+            }
+        }
     }
 }
