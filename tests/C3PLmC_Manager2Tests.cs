@@ -106,7 +106,8 @@ namespace Suite.Tests
             /// <summary>Runs the message loop until the condition holds, answering the dialogs that open.</summary>
             public List<string> Wait(Func<bool> until, Action<Form> answer, int ms = 30000)
             {
-                return Helpers.WithDialogs(() => Helpers.Pump(until, ms), answer, Form);
+                try { return Helpers.WithDialogs(() => Helpers.Pump(until, ms), answer, Form); }
+                catch (Exception e) when (!Form.IsDisposed) { throw new Exception(e.Message + "\n" + string.Join("\n", Log), e); }
             }
 
             public static void Invoke(Control c, string method, EventArgs e)
@@ -450,8 +451,8 @@ namespace Suite.Tests
             var pages = new List<string>();
             m.Wait(() =>
             {
-                var hint = Application.OpenForms.OfType<frmUserHint>().FirstOrDefault();
-                if (hint != null && hint.Visible) d.Power(device, hint.lbl.Text, switched);
+                var hint = Application.OpenForms.OfType<frmUserHint>().FirstOrDefault(h => h.Visible);   // not one of an earlier run
+                if (hint != null) d.Power(device, hint.lbl.Text, switched);
                 return m.Closed;
             }, f =>
             {
@@ -598,7 +599,7 @@ namespace Suite.Tests
                 dlgChangeExxNetParams dlg = null;
                 m.Wait(() => (dlg = Application.OpenForms.OfType<dlgChangeExxNetParams>().FirstOrDefault()) != null,
                     f => { if (f is frmUpgradeWizard) f.DialogResult = DialogResult.OK; });
-                dlg.btnCancel.PerformClick();
+                Helpers.WithDialogs(() => dlg.btnCancel.PerformClick(), f => f.DialogResult = DialogResult.No, m.Form);   // no log viewer
                 Assert.True(m.Closed);
             }
         }
