@@ -139,8 +139,8 @@ namespace Suite.Tests
                 var t = new Timer { Interval = 200 };
                 t.Tick += (s, e) =>
                 {
-                    var dlg = Application.OpenForms.OfType<dlgInput>().FirstOrDefault();
-                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != w.Form && !(f is dlgInput));
+                    var dlg = Application.OpenForms.OfType<dlgInput>().FirstOrDefault(d => d.Visible);
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                     if (step == 0 && dlg != null) { seen.Add(dlg.Text + "|" + dlg.label1.Text + "|" + dlg.textBox1.Text); dlg.textBox1.Text = "2000"; dlg.btnOK.PerformClick(); step++; }
                     else if (step == 1 && box != null) { seen.Add(box.Text); box.DialogResult = DialogResult.Yes; step++; }
                     else if (step == 2 && dlg != null) { seen.Add(dlg.textBox1.Text); dlg.textBox1.Text = "250"; dlg.btnOK.PerformClick(); step++; }
