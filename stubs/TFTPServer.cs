@@ -1,6 +1,6 @@
 // STAND-IN (stubs/): the TFTP server class of the library "Network.Servers" that 001 uses, which
 // is not available. A small real RFC 1350 server for read requests: the file comes from
-// GetFileHandler (null refuses the request with an error packet), is sent in 512-byte DATA blocks
+// GetFileHandler (null or an IOException refuses the request with an error packet), is sent in 512-byte DATA blocks
 // from a port of its own, each block retransmitted until it is acknowledged (5 tries of 1 s).
 // Write requests are refused. Events and log lines come from the server's worker threads.
 using System;
@@ -90,7 +90,9 @@ namespace Network.Servers
         {
             using (var s = new UdpClient(new IPEndPoint(IPAddress.Any, 0)))
             {
-                Stream file = GetFileHandler == null ? null : GetFileHandler(filename, mode);
+                Stream file = null;
+                try { if (GetFileHandler != null) file = GetFileHandler(filename, mode); }
+                catch (IOException) { }   // file or folder not there: refused like null
                 if (file == null)
                 {
                     Log("TFTP: refused " + filename);
