@@ -321,7 +321,7 @@ namespace C3PLmC_Manager2
             this.gbxCxxPowerPLmc.Controls.Add(this.chkConnectedViaCrossover);
             this.gbxCxxPowerPLmc.Location = new System.Drawing.Point(155, 44);
             this.gbxCxxPowerPLmc.Name = "gbxCxxPowerPLmc";
-            this.gbxCxxPowerPLmc.Size = new System.Drawing.Size(274, 55);
+            this.gbxCxxPowerPLmc.Size = new System.Drawing.Size(274, 330);
             this.gbxCxxPowerPLmc.TabIndex = 2;
             this.gbxCxxPowerPLmc.TabStop = false;
             this.gbxCxxPowerPLmc.Text = "Settings";
@@ -349,7 +349,7 @@ namespace C3PLmC_Manager2
             this.btnWrSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.btnWrSettings.Image = ((System.Drawing.Image)(resources.GetObject("btnWrSettings.Image")));
             this.btnWrSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnWrSettings.Location = new System.Drawing.Point(147, 18);
+            this.btnWrSettings.Location = new System.Drawing.Point(147, 293);
             this.btnWrSettings.Name = "btnWrSettings";
             this.btnWrSettings.Size = new System.Drawing.Size(109, 23);
             this.btnWrSettings.TabIndex = 10;
@@ -362,7 +362,7 @@ namespace C3PLmC_Manager2
             this.btnRdSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.btnRdSettings.Image = global::C3PLmC_Manager2.Properties.Resources.up18;
             this.btnRdSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnRdSettings.Location = new System.Drawing.Point(15, 18);
+            this.btnRdSettings.Location = new System.Drawing.Point(15, 293);
             this.btnRdSettings.Name = "btnRdSettings";
             this.btnRdSettings.Size = new System.Drawing.Size(109, 23);
             this.btnRdSettings.TabIndex = 10;
