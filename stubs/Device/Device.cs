@@ -2,7 +2,7 @@
 // stand-in (stubs/SerialPort.cs) reaches over TCP on loopback. No real device is rebuilt here.
 //
 //   mono Device.exe --listen 127.0.0.1:5001 --objects OBJ.TXT [--out RECEIVED.BIN]
-//                   [--ff23 N] [--nak-start] [--nak-end] [--silent]
+//                   [--ff23 N] [--nak-start] [--nak-end]
 //   mono Device.exe --listen 127.0.0.1:5001 --exx ENV.TXT
 //   either with [--net 127.0.0.2 --ftproot DIR] for the controller's FTP server and telnet shell
 //
@@ -15,7 +15,7 @@
 //  - start 0x11 (argument 100: EtherCAT blocks, 101: plain blocks), EtherCAT init/check/blocks,
 //    end 0x12; the data of the download blocks is written to --out.
 //  - --ff23 N: NAK FF23 (down/upload activated) on the first N end commands; --nak-start: NAK the
-//    start command; --nak-end: NAK FF21 on the end command; --silent: never answer.
+//    start command; --nak-end: NAK FF21 on the end command.
 // Exx monitor (--exx): prompt "=> "; printenv/setenv/saveenv on the variables of the env file
 // (lines "name=value", written back by saveenv); any other line is answered with the prompt.
 // --net: FTP server (user root, empty password) and telnet shell (cd, chmod, reboot, exit) on port
@@ -38,7 +38,7 @@ namespace Device
         static string envFile;
         static string outFile;
         static int ff23Count;
-        static bool nakStart, nakEnd, silent, plainBlocks;
+        static bool nakStart, nakEnd, plainBlocks;
         static string net, ftpRoot = ".";
         static ushort[] crcTable = new ushort[256];
 
@@ -55,7 +55,6 @@ namespace Device
                     case "--ff23": ff23Count = int.Parse(args[++i]); break;
                     case "--nak-start": nakStart = true; break;
                     case "--nak-end": nakEnd = true; break;
-                    case "--silent": silent = true; break;
                     case "--exx": envFile = args[++i]; env = ReadTable(envFile); break;
                     case "--net": net = args[++i]; break;
                     case "--ftproot": ftpRoot = Path.GetFullPath(args[++i]); break;
@@ -127,7 +126,7 @@ namespace Device
                     int used = env == null && IsFrameHeader(buf[0]) ? TakeFrame(buf, out answer) : TakeLine(buf, out answer);
                     if (used == 0) break;
                     buf.RemoveRange(0, used);
-                    if (answer != null && !silent) lock (s) s.Write(answer, 0, answer.Length);
+                    if (answer != null) lock (s) s.Write(answer, 0, answer.Length);
                 }
             }
         }
@@ -164,7 +163,10 @@ namespace Device
             int eq = key.IndexOf('=');
             if (eq > 0)
             {
-                objects[key.Substring(0, eq).Trim()] = key.Substring(eq + 1).Trim();
+                string written = key.Substring(eq + 1).Trim();
+                if (written.Length > 1 && written[0] == '"' && written[written.Length - 1] == '"')
+                    written = written.Substring(1, written.Length - 2);   // a string is stored without its quotes
+                objects[key.Substring(0, eq).Trim()] = written;
                 return ">\r";
             }
             if (!objects.TryGetValue(key.Trim(), out value)) value = "!FF01";
