@@ -1610,9 +1610,9 @@ namespace CALBEREL
             int l = ETH_OrderCode.Length;
 
             // GUI_Initialize stays true until the rebuilt code is as long as the one read from the
-            // registry. Until then cbx9 does not open the stroke dialog while stored steps are
-            // replayed.
-            if (l >= ETH_OrderCodeFromInterface.Length && GUI_Initialize)
+            // registry without its three ATEX characters (at most 22). Until then cbx9 does not
+            // open the stroke dialog while stored steps are replayed.
+            if (l >= Math.Min(ETH_OrderCodeFromInterface.Length, 22) && GUI_Initialize)
             {
                 GUI_Initialize = false;
             }
