@@ -1009,7 +1009,6 @@ namespace ECAT_FWDOWNLOAD
                     {
                         GUI_SetRedStatusText("Download new firmware failed");
                         Environment.ExitCode = 1;
-                        TIMER_Start(100, 2000);
                     }
                 }
 
@@ -1057,7 +1056,6 @@ namespace ECAT_FWDOWNLOAD
                     {
                         GUI_SetRedStatusText("Download failed");
                         Environment.ExitCode = 1;
-                        TIMER_Start(100, 2000);
                     }
                 }
 
