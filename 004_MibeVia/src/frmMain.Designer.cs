@@ -73,6 +73,7 @@ namespace MibeVia
             this.tabControl1.Controls.Add(this.tabPage3);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.Name = "tabControl1";
+            this.tabControl1.Size = new System.Drawing.Size(640, 410);
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.TabIndex = 0;
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
@@ -93,6 +94,7 @@ namespace MibeVia
             this.tabPage1.Controls.Add(this.comboBox5);
             this.tabPage1.Controls.Add(this.btnImport);
             this.tabPage1.Name = "tabPage1";
+            this.tabPage1.Size = new System.Drawing.Size(632, 384);
             this.tabPage1.Text = "Fieldbus";
             // 
             // imgFieldbus
@@ -192,6 +194,7 @@ namespace MibeVia
             this.tabPage2.Controls.Add(this.lvP2);
             this.tabPage2.Controls.Add(this.pnlP2);
             this.tabPage2.Name = "tabPage2";
+            this.tabPage2.Size = new System.Drawing.Size(632, 384);
             this.tabPage2.Text = "PAD";
             // 
             // lvP2
@@ -201,6 +204,7 @@ namespace MibeVia
             this.lvP2.FullRowSelect = true;
             this.lvP2.MultiSelect = false;
             this.lvP2.Name = "lvP2";
+            this.lvP2.Size = new System.Drawing.Size(632, 344);
             this.lvP2.View = System.Windows.Forms.View.Details;
             this.lvP2.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lvP2_MouseDoubleClick);
             // 
@@ -216,6 +220,7 @@ namespace MibeVia
             this.tabPage3.Controls.Add(this.lvP3);
             this.tabPage3.Controls.Add(this.pnlP3);
             this.tabPage3.Name = "tabPage3";
+            this.tabPage3.Size = new System.Drawing.Size(632, 384);
             this.tabPage3.Text = "PED";
             // 
             // lvP3
@@ -225,6 +230,7 @@ namespace MibeVia
             this.lvP3.FullRowSelect = true;
             this.lvP3.MultiSelect = false;
             this.lvP3.Name = "lvP3";
+            this.lvP3.Size = new System.Drawing.Size(632, 344);
             this.lvP3.View = System.Windows.Forms.View.Details;
             this.lvP3.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lvP3_MouseDoubleClick);
             // 
