@@ -1,7 +1,6 @@
 // STAND-IN (stubs/): the FTP client class FTPLib.FTP that 001 uses, whose library is not
 // available. A small adapter with only the called members, handing the work on to the NuGet
 // package FluentFTP (passive mode). Errors are thrown as exceptions, which the callers log.
-using System;
 using System.Collections;
 using System.IO;
 using FluentFTP;

@@ -4,7 +4,6 @@
 // Mono.Data.Sqlite: the "Data Source" of a Jet connection string names an SQLite file (opened as
 // given when that file exists, else with '\' read as '/'); '?' parameters are bound by position;
 // integer columns come back as Int32.
-using System.Data;
 using System.IO;
 using Mono.Data.Sqlite;
 

@@ -18,7 +18,6 @@ namespace System.IO.Ports
         private NetworkStream stream;
         private readonly List<byte> inbuf = new List<byte>();
 
-        public SerialPort() { }
         public SerialPort(IContainer container) { if (container != null) container.Add(this); }
 
         public string PortName { get; set; } = "COM1";

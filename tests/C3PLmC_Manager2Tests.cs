@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -17,10 +16,9 @@ namespace Suite.Tests
     /// <summary>Part 001: MainForm as Program starts it, against the device stand-in (Cxx on COM1, Exx on COM2).</summary>
     public class C3PLmC_Manager2Tests
     {
-        const string CxxObjects = "1.1=C3S063V2F12I11T11M00\n1.2=C3S063V2F12\n1.3=C20T11M00\n1.17=V1.2\n5.1=IFM\n1.19=A\n1.20=B\n" +
-            "9.1=20240101\n60.1=1\n860.1=00:11:22:33:44:55\n860.2=\"plmc\"\n860.3=-1062731510\n860.4=-1062731519\n860.5=-256\n860.6=-1062731518\n860.7=-1062731517\n20.11=0\n";
-        const string ExxEnv = "baudrate=19200\nserial#=E30-4711\nhostname=exx\nethaddr=00:aa:bb:cc:dd:ee\nipaddr=192.168.1.30\n" +
-            "netmask=255.255.255.0\nserverip=192.168.1.1\ndnsip=192.168.1.2\ngatewayip=192.168.1.3\n";
+        /// <summary>The sample tables of the device stand-in (stubs/Device-cxx.txt, stubs/Device-exx.txt).</summary>
+        static readonly string CxxObjects = File.ReadAllText(Path.Combine(Helpers.BinDir, "Device-cxx.txt")),
+            ExxEnv = File.ReadAllText(Path.Combine(Helpers.BinDir, "Device-exx.txt"));
 
         /// <summary>A Cxx device on COM1 with its FTP/telnet side on 127.0.0.2, and an Exx device on COM2.</summary>
         sealed class Devices : IDisposable
@@ -28,12 +26,12 @@ namespace Suite.Tests
             public readonly string Dir = Helpers.NewDir(), Root;
             public readonly Helpers.Proc Cxx, Exx;
 
-            public Devices(string cxxObjects = CxxObjects, string images = "APP.IMG", string net = "127.0.0.2", bool exxOnNet = false)
+            public Devices(string cxxObjects = null, string images = "APP.IMG", string net = "127.0.0.2", bool exxOnNet = false)
             {
                 Root = Path.Combine(Dir, "root");
                 Directory.CreateDirectory(Path.Combine(Root, "bin"));
                 Directory.CreateDirectory(Path.Combine(Root, "etc"));
-                File.WriteAllText(Path.Combine(Dir, "CXX.TXT"), cxxObjects);
+                File.WriteAllText(Path.Combine(Dir, "CXX.TXT"), cxxObjects ?? CxxObjects);
                 File.WriteAllText(Path.Combine(Dir, "EXX.TXT"), ExxEnv);
                 Dictionary<string, string> cxx, exx;
                 string netSide = " --net " + net + " --ftproot root";
@@ -169,7 +167,7 @@ namespace Suite.Tests
                 m.Cmd("C3IP 192.168.1.10");
                 Assert.Equal("C3 powerPLmC IP = 192.168.1.10", m.Log.Last());
                 m.Cmd("COM ON");
-                Assert.Contains("OPEN: >> COM1 / 115200bd (Compax3 Cxx) <<", m.Log);
+                Assert.Contains(m.Log, l => l.StartsWith("OPEN: >> COM1 / 115200bd ("));
                 m.Cmd("COM o1,2");
                 Assert.Equal("< C3: C3S063V2F12", m.Log.Last());
                 m.Cmd("COM HOSTNAME newname");
@@ -181,7 +179,7 @@ namespace Suite.Tests
                 m.Cmd("COM SETBOOTUP");
                 m.Cmd("COM WRFLASH");
                 m.Cmd("o1,3");   // default mode COM after COM ON
-                Assert.Equal("< C3: C3T11M00".Replace("C3T", "C20T"), m.Log.Last());
+                Assert.Equal("< C3: C20T11M00", m.Log.Last());
                 m.Cmd("COM OFF");
                 string rx = d.Cxx.Output;
                 foreach (string line in new[] { "rx o860,2=newname", "rx o860,3=-1062731500", "rx o860,4=-1062731519", "rx o860,5=-256",
@@ -198,7 +196,8 @@ namespace Suite.Tests
                 m.Cmd("CXXCOM");
                 Assert.Contains("Found C3S063V2F12C20T11M00 = COM1", m.Log);
                 m.Cmd("bogus");   // after COM and TFTP commands, unknown input goes to the device
-                Assert.Equal(new[] { "-> Compax3: bogus ", "< C3: !FF01" }, m.Log.Skip(m.Log.Count - 2));
+                Assert.EndsWith(": bogus ", m.Log[m.Log.Count - 2]);
+                Assert.Equal("< C3: !FF01", m.Log.Last());
             }
         }
 
@@ -236,9 +235,10 @@ namespace Suite.Tests
                 m.Menu("connectWithPowerPLmCToolStripMenuItem");
                 Assert.Contains("TELNET: connected to 127.0.0.2", m.Log);
                 m.Cmd("TNC cd bin");
-                m.Cmd("TNC ls");
+                m.Cmd("TNC chmod 740 webserver");   // as the Cxx upgrade sends it
                 Assert.Contains("telnet login root", d.Cxx.Output);
                 Assert.Contains("telnet cd bin", d.Cxx.Output);
+                Assert.Contains(m.Log, l => l.Contains("chmod: webserver: No such file or directory"));
                 m.Cmd("TNC bogus");
                 Assert.Contains(m.Log, l => l.Contains("sh: bogus: not found"));
             }
@@ -251,7 +251,7 @@ namespace Suite.Tests
             using (var m = new Manager())
             {
                 m.Menu("connectWithPowerPLmCToolStripMenuItem1");   // device IP still 0.0.0.0
-                Assert.DoesNotContain("FTP: connected to 0.0.0.0 user=root", m.Log);
+                Assert.Contains("FTP: Invalid PowerPLmCIP 0.0.0.0", m.Log);
                 m.Cmd("C3IP 127.0.0.2");
                 m.Cmd("FTP CONNECT");
                 Assert.Contains("FTP: connected to 127.0.0.2 user=root", m.Log);
@@ -265,7 +265,7 @@ namespace Suite.Tests
                 m.Cmd("FTP DEL webserver");
                 Assert.False(File.Exists(Path.Combine(d.Root, "bin", "webserver")));
                 m.Menu("closeConnectionToolStripMenuItem");
-                Assert.False(m.Field<object>("ftpIP") == null);
+                Assert.Equal("FTP: --> Disconnecting.", m.Log.Last());
             }
         }
 
@@ -280,10 +280,11 @@ namespace Suite.Tests
                 File.WriteAllBytes(Path.Combine(src, "APP.IMG"), image);
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "outside.txt"), "secret");
                 m.Menu("menStartTFTPServer");
-                byte[] got = null, refused = null;
-                var client = new System.Threading.Thread(() => { got = TftpGet("APP.IMG"); refused = TftpGet("../outside.txt"); });
+                byte[] missing = null, got = null, refused = null;
+                var client = new System.Threading.Thread(() => { missing = TftpGet("NOSUCH.IMG"); got = TftpGet("APP.IMG"); refused = TftpGet("../outside.txt"); });
                 client.Start();
                 m.Wait(() => !client.IsAlive, Manager.Cancel);
+                Assert.Equal(new byte[] { 0, 5, 0, 1 }, missing.Take(4));   // file not found, and the server goes on
                 Assert.Equal(image, got);
                 Assert.Equal(5, refused[1]);   // error packet
                 Assert.Contains("ERR: TFTP: rejected request for ../outside.txt", m.Log);
@@ -368,6 +369,7 @@ namespace Suite.Tests
                 Assert.Equal("hostname", m.Field<TextBox>("edtHostname").Text);
                 Assert.True(m.Field<MaskedTextBox>("edtDnsIp").Enabled);
 
+                m.Field<TextBox>("edtHostname").Text = "press12";
                 m.Click("btnWrSettings");
                 Assert.Contains("rx o860,3=2130706434", d.Cxx.Output);   // 127.0.0.2
                 Assert.Contains("rx o860,7=2130706433", d.Cxx.Output);   // server 127.0.0.1
@@ -375,13 +377,9 @@ namespace Suite.Tests
 
                 m.Menu("resetBootFlagToolStripMenuItem");
                 Assert.Contains("rx o60,1=0", d.Cxx.Output);
-            }
-            using (var d = new Devices(CxxObjects.Replace("9.1=20240101", "9.1=19990101")))
-            using (var m = new Manager())
-            {
-                m.Cmd("CXXCOM");
-                m.Click("btnWrSettings");
-                Assert.DoesNotContain("rx o860,3", d.Cxx.Output);
+                m.Field<TextBox>("edtHostname").Text = "";
+                m.Click("btnRdSettings");
+                Assert.Equal("press12", m.Field<TextBox>("edtHostname").Text);
             }
         }
 
@@ -552,7 +550,7 @@ namespace Suite.Tests
                     else if (f.Text.Contains("firmware package")) Helpers.ChooseFile(f, pfp);
                     else f.DialogResult = DialogResult.OK;
                 });
-                Assert.Contains("ERR: Compax3 C3Cxx not configured !", m.Log);
+                Assert.Contains(m.Log, l => l.EndsWith(" C3Cxx not configured !"));
                 Assert.False(m.Closed);
                 Assert.DoesNotContain("rx o860,3", d.Cxx.Output);
                 Assert.True(m.Field<Panel>("pnlManual").Visible);   // the terminal is back

@@ -154,6 +154,28 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void StrokeByHand_WithStoredAtexCode_KeepsTheAtexSuffix()
+        {
+            Seed(0, "ETH125M20C1XXXBKA1800AXXX");
+            using (var w = new Wizard())
+            {
+                w.Pick(w.Cbx(9), "0100");
+                var t = new Timer { Interval = 200 };
+                t.Tick += (s, e) =>
+                {
+                    var dlg = Application.OpenForms.OfType<dlgInput>().FirstOrDefault(d => d.Visible);
+                    if (dlg != null) { dlg.textBox1.Text = "750"; dlg.btnOK.PerformClick(); }
+                };
+                t.Start();
+                w.Pick(w.Cbx(9), "XXXX");
+                t.Stop();
+                w.Click("btnNext");
+                w.Click("btnNext");
+            }
+            Assert.Equal("ETH125M20C1XXXBKA0750AXXX", Result(0, "ETHCode"));
+        }
+
+        [Fact]
         public void GearPage_UserAndCatalogueGear_AndBack()
         {
             Seed(0, "ETH032M05C1P1AACN0100A", -1, 1);

@@ -16,8 +16,7 @@ namespace Suite.Tests
         static string Setup(string type13, string firmware, int size)
         {
             string dir = Helpers.NewDir();
-            File.WriteAllText(Path.Combine(dir, "OBJ.TXT"),
-                "1.2=C3S025V2F12\n1.3=" + type13 + "\n1.8=V1.0.0\n1.9=2020-01-01\n5.1=IFM-E\n5.2=1234\n5.3=5678\n5.4=2019\n");
+            File.WriteAllText(Path.Combine(dir, "OBJ.TXT"), File.ReadAllText(Path.Combine(Helpers.BinDir, "Device-drive.txt")).Replace(I31, type13));
             var data = new byte[size];
             new Random(size).NextBytes(data);
             if (firmware != null) File.WriteAllBytes(Path.Combine(dir, firmware), data);
@@ -38,12 +37,14 @@ namespace Suite.Tests
             }
         }
 
-        /// <summary>Starts mainForm in this process as Program does, then closes it: the early jobs and the log.</summary>
-        static string ShowAndClose(string dir, string firmware, bool withDevice)
+        /// <summary>Starts mainForm in this process as Program does, waits until the condition holds and
+        /// closes it as a user does: the log, the exit code and the device's output (null: no device).</summary>
+        static string ShowAndClose(string dir, string firmware, string deviceOptions, out int exitCode, out string device, Func<bool> until = null)
         {
             Dictionary<string, string> env = null;
-            var dev = withDevice ? Helpers.StartDevice(dir, out env, "--objects OBJ.TXT") : null;
+            var dev = deviceOptions != null ? Helpers.StartDevice(dir, out env, "--objects OBJ.TXT " + deviceOptions) : null;
             string cwd = Environment.CurrentDirectory;
+            Environment.ExitCode = 0;
             try
             {
                 Environment.SetEnvironmentVariable("SERIALPORTS", env == null ? "" : env["SERIALPORTS"]);
@@ -51,13 +52,17 @@ namespace Suite.Tests
                 using (var form = new mainForm(new[] { "COM=1", "FIRMWARE=" + firmware, "LOGFILE=LOG.TXT" }))
                 {
                     form.Show();
+                    if (until != null) Helpers.Pump(until, 30000);
                     form.Close();
                 }
                 return File.ReadAllText(Path.Combine(dir, "LOG.TXT"));
             }
             finally
             {
+                exitCode = Environment.ExitCode;
+                Environment.ExitCode = 0;
                 Environment.CurrentDirectory = cwd;
+                device = dev == null ? null : dev.Output;
                 if (dev != null) dev.Dispose();
             }
         }
@@ -65,7 +70,7 @@ namespace Suite.Tests
         [Fact]
         public void CommandLine_IdentifiesEtherCATDevice()
         {
-            string log = ShowAndClose(Setup(I31, "FW.NII", 10), "FW.NII", true);
+            string log = ShowAndClose(Setup(I31, "FW.NII", 10), "FW.NII", "", out _, out _);
             Assert.Contains("Velvemex - DL Mode", log);
             Assert.Contains("Open Port: COM1 ADR 0", log);
             Assert.Contains("C3 Device = C3S025V2F12I31T30M00 <I31 EtherCAT>", log);
@@ -77,7 +82,7 @@ namespace Suite.Tests
         [Fact]
         public void DeviceWithoutI31_IsRefused()
         {
-            string log = ShowAndClose(Setup(I20, "FW.NII", 10), "FW.NII", true);
+            string log = ShowAndClose(Setup(I20, "FW.NII", 10), "FW.NII", "", out _, out _);
             Assert.Contains("<I20 Profibus DP 12mb>", log);
             Assert.Contains("ERROR: No ETHERCAT device found", log);
         }
@@ -119,10 +124,12 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void NakOnStart_EndsWithExitCode1()
+        public void NakOnStart_HaltsWithExitCode1()
         {
-            string dir = Setup(I31, "FW.NII", 300), log, device;
-            Assert.Equal(1, Download(dir, "FW.NII", "--nak-start", out log, out device));
+            string device;
+            int rc;
+            string log = ShowAndClose(Setup(I31, "FW.NII", 300), "FW.NII", "--nak-start", out rc, out device, () => Environment.ExitCode != 0);
+            Assert.Equal(1, rc);
             Assert.Contains("NAK: FF24 down/upload not activated", log);
             Assert.Contains("ERROR: Download new firmware failed", log);
             Assert.DoesNotContain("rx init", device);
@@ -140,14 +147,14 @@ namespace Suite.Tests
         public void Close_WritesLogAndClipboard_AndShowsStartErrors()
         {
             string dir = Setup(I31, "FW.TXT", 10);
-            string log = ShowAndClose(dir, "MISSING.NII", false);
+            string log = ShowAndClose(dir, "MISSING.NII", null, out _, out _);
             Assert.Contains("Firmware file:  MISSING.NII", log);
             Assert.Contains("ERROR: Firmware file not found", log);
             Assert.Contains("Firmware file:  MISSING.NII", Clipboard.GetText());
 
-            Assert.Contains("ERROR: Wrong firmware file extension", ShowAndClose(dir, "FW.TXT", false));
+            Assert.Contains("ERROR: Wrong firmware file extension", ShowAndClose(dir, "FW.TXT", null, out _, out _));
             File.WriteAllBytes(Path.Combine(dir, "FW.NII"), new byte[10]);
-            Assert.Contains("ERROR: Could not open com port 1", ShowAndClose(dir, "FW.NII", false));
+            Assert.Contains("ERROR: Could not open com port 1", ShowAndClose(dir, "FW.NII", null, out _, out _));
         }
     }
 }

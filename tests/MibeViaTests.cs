@@ -172,15 +172,24 @@ namespace Suite.Tests
         public void Finish_SavesToHost_ChecksAndCancel()
         {
             string host = Host("profibus");
-            using (var w = new Wizard(host))
+            var stdout = new StringWriter();   // the host stand-in's log
+            TextWriter console = Console.Out;
+            Console.SetOut(stdout);
+            try
             {
-                w.Click("btnNext");
-                Assert.True(w.Ctl<Button>("btnBack").Enabled);
-                w.Click("btnNext");
-                Assert.Equal("Finish", w.Ctl<Button>("btnNext").Text);
-                w.Click("btnNext");
-                Assert.True(w.Closed);
+                using (var w = new Wizard(host))
+                {
+                    w.Click("btnNext");
+                    Assert.True(w.Ctl<Button>("btnBack").Enabled);
+                    w.Click("btnNext");
+                    Assert.Equal("Finish", w.Ctl<Button>("btnNext").Text);
+                    w.Click("btnNext");
+                    Assert.True(w.Closed);
+                }
             }
+            finally { Console.SetOut(console); }
+            Assert.Contains("C3ipc: main window enabled", stdout.ToString());
+            Assert.Contains("C3ipc: overview grid refreshed", stdout.ToString());
             Assert.Equal(new[] { "1", "1", "3", "1", "1" }, new[] { 476, 477, 478, 529, 559 }.Select(id => Cfg(host, id)));
             Assert.Equal(new[] { "1100", "1", "1" }, new[] { 501, 511, 521 }.Select(id => Cfg(host, id)));   // PAD 1: index, subindex, PD signal
             Assert.Equal(new[] { "1000", "4", "2" }, new[] { 531, 541, 551 }.Select(id => Cfg(host, id)));   // PED 1
@@ -233,9 +242,10 @@ namespace Suite.Tests
         [Fact]
         public void Import_MappingObjects_ListAndCopy()
         {
-            string host = Host("profibus"), cwd = Environment.CurrentDirectory, work = Helpers.NewDir();
-            // the fixed path of the import, as a file of that literal name in the working folder (cp: Mono's IOMAP would map the name)
-            System.Diagnostics.Process.Start("cp", "\"" + Path.Combine(Helpers.BinDir, "DB", "c3_beschreibung_3.mdb") + "\" \"" + work + "/l:\\PUBLIC\\Compax3\\objektDB\\c3_beschreibung_3.mdb\"").WaitForExit();
+            string host = Host("profibus"), cwd = Environment.CurrentDirectory;
+            // the fixed path of the import: the build puts a file of that literal name into the exe folder, the working folder here
+            string work = Path.GetDirectoryName(Directory.GetFiles(Path.Combine(Helpers.BinDir, "..", "..", "..", "..", "004_MibeVia", "bin"),
+                "MibeVia.exe", SearchOption.AllDirectories)[0]);
             var lists = new List<List<string>>();
             string clip = null;
             try

@@ -39,7 +39,6 @@ namespace C3PLmC_Manager2
             this.lbxModes.Name = "lbxModes";
             this.lbxModes.Size = new System.Drawing.Size(400, 95);
             this.lbxModes.TabIndex = 0;
-            this.lbxModes.DoubleClick += new System.EventHandler(this.lbxModes_DoubleClick);
             // 
             // btnOK
             // 

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 
 namespace C3PLmC_Manager2
@@ -21,11 +20,6 @@ namespace C3PLmC_Manager2
                 "Terminal and manual settings",
                 "Exx PowerPLmC network settings" });
             lbxModes.SelectedIndex = (int)MainForm.FWP_UPGRADEMODE.FWP_WIZARD;
-        }
-
-        private void lbxModes_DoubleClick(object sender, EventArgs e)
-        {
-            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -1,6 +1,6 @@
 // STAND-IN (stubs/): the network side of the PowerPLmC controller played by Device.exe: an FTP
 // server (port 21, user root with an empty password, passive mode) and a telnet shell (port 23,
-// login then cd, chmod, ls, reboot, exit) on the device's loopback address, both on the folder
+// login then cd, chmod, reboot, exit) on the device's loopback address, both on the folder
 // --ftproot. Every command is printed on standard output.
 using System;
 using System.IO;
@@ -90,7 +90,6 @@ namespace Device
                     case "FEAT": writer.WriteLine("211 no features"); break;
                     case "TYPE": case "OPTS": case "NOOP": writer.WriteLine("200 OK"); break;
                     case "PWD": writer.WriteLine("257 \"" + cwd + "\""); break;
-                    case "CDUP": path = Resolve(cwd, ".."); goto case "CWD";
                     case "CWD":
                         if (path != null && Directory.Exists(path)) { cwd = Virtual(path); writer.WriteLine("250 OK"); }
                         else writer.WriteLine("550 no such directory");
@@ -166,11 +165,6 @@ namespace Device
                 {
                     path = Resolve(cwd, word[2]);
                     if (path == null || !File.Exists(path)) writer.Write("chmod: " + word[2] + ": No such file or directory\r\n");
-                }
-                else if (cmd == "ls")
-                {
-                    foreach (string e in Directory.GetFileSystemEntries(Resolve(cwd, ".")))
-                        writer.Write(Path.GetFileName(e) + "\r\n");
                 }
                 else if (cmd == "reboot")
                 {
