@@ -29,15 +29,16 @@ namespace MibeVia
             pC3Mgr2 = dataFile;
         }
 
+        /// <summary>Index of the line "key=value"; -1 when there is none.</summary>
+        private int Find(string key)
+        {
+            return lines.FindIndex(l => !l.StartsWith("#") && l.IndexOf('=') > 0 && l.Substring(0, l.IndexOf('=')).Trim() == key);
+        }
+
         private string Get(string key)
         {
-            foreach (string line in lines)
-            {
-                int eq = line.IndexOf('=');
-                if (eq > 0 && !line.StartsWith("#") && line.Substring(0, eq).Trim() == key)
-                    return line.Substring(eq + 1);
-            }
-            return null;
+            int i = Find(key);
+            return i < 0 ? null : lines[i].Substring(lines[i].IndexOf('=') + 1);
         }
 
         private void Log(string what)
@@ -86,7 +87,7 @@ namespace MibeVia
         {
             if (pC3Mgr2 == null) return false;
             string key = "CFG " + id, line = key + "=" + value;
-            int i = lines.FindIndex(l => l.IndexOf('=') > 0 && l.Substring(0, l.IndexOf('=')).Trim() == key);
+            int i = Find(key);
             if (i >= 0) lines[i] = line;
             else lines.Add(line);
             try

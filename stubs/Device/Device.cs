@@ -87,7 +87,7 @@ namespace Device
             }
         }
 
-        static void Log(string line)
+        internal static void Log(string line)
         {
             Console.WriteLine(line);
             Console.Out.Flush();

@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using static Device.Program;
 
 namespace Device
 {
@@ -39,12 +40,6 @@ namespace Device
                     new Thread(() => { using (c) try { session(c); } catch (IOException) { } }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
-        }
-
-        static void Log(string line)
-        {
-            Console.WriteLine(line);
-            Console.Out.Flush();
         }
 
         /// <summary>A path below root; null when it would leave root.</summary>
