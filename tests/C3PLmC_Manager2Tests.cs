@@ -281,7 +281,13 @@ namespace Suite.Tests
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "outside.txt"), "secret");
                 m.Menu("menStartTFTPServer");
                 byte[] missing = null, got = null, refused = null;
-                var client = new System.Threading.Thread(() => { missing = TftpGet("NOSUCH.IMG"); got = TftpGet("APP.IMG"); refused = TftpGet("../outside.txt"); });
+                var client = new System.Threading.Thread(() =>
+                {
+                    missing = TftpGet("NOSUCH.IMG");
+                    for (int i = 1; i <= 6; i++)   // six transfers in one server session, each counted before the next
+                        for (got = TftpGet("APP.IMG"); m.Field<int>("TFTP_UploadedFileCounter") < i; ) System.Threading.Thread.Sleep(10);
+                    refused = TftpGet("../outside.txt");
+                });
                 client.Start();
                 m.Wait(() => !client.IsAlive, Manager.Cancel);
                 Assert.Equal(new byte[] { 0, 5, 0, 1 }, missing.Take(4));   // file not found, and the server goes on
@@ -335,7 +341,7 @@ namespace Suite.Tests
         [Fact]
         public void OpenFirmwarePackage_ExtractsAndReadsInfo()
         {
-            string pfp = Package(Helpers.NewDir(), "APP.IMG");
+            string pfp = Package(Helpers.NewDir(), "APP.IMG"), pfp2 = Package(Helpers.NewDir(), "E20.IMG");
             using (var m = new Manager())
             {
                 m.Menu("openFirmwarepackageToolStripMenuItem2", f => Helpers.ChooseFile(f, pfp));
@@ -343,9 +349,18 @@ namespace Suite.Tests
                 string src = Path.Combine(Path.GetTempPath(), "FirmwarePackage");
                 Assert.Contains("TFTP: source path = " + src, m.Log);
                 Assert.True(File.Exists(Path.Combine(src, "APP.IMG")));
+
+                m.Menu("openFirmwarepackageToolStripMenuItem2", f => Helpers.ChooseFile(f, pfp2));
+                Assert.False(File.Exists(Path.Combine(src, "APP.IMG")));   // only the second package's files are served
+                Assert.True(File.Exists(Path.Combine(src, "E20.IMG")));
+                string bad = Path.Combine(Helpers.NewDir(), "Bad.pfp");
+                File.WriteAllText(bad, "not a zip");
+                m.Menu("openFirmwarepackageToolStripMenuItem2", f => Helpers.ChooseFile(f, bad));
+                Assert.StartsWith("ERR: Opening Firmwarepackage: ", m.Log[m.Log.Count - 2]);
+                Assert.False(m.Field<bool>("FWP_FirmwarePackageSelected"));
             }
             using (RegistryKey k = Registry.CurrentUser.OpenSubKey(@"Software\Seldelio Fennotor GmbH\C3PLMC"))
-                Assert.Equal(Path.GetDirectoryName(pfp), k.GetValue("InitDir"));
+                Assert.Equal(Path.GetDirectoryName(pfp2), k.GetValue("InitDir"));   // of the last package opened
         }
 
         [Fact]
@@ -380,6 +395,14 @@ namespace Suite.Tests
                 m.Field<TextBox>("edtHostname").Text = "";
                 m.Click("btnRdSettings");
                 Assert.Equal("press12", m.Field<TextBox>("edtHostname").Text);
+            }
+            using (var d = new Devices(CxxObjects.Replace("60.1=1", "60.9=1")))   // O60.1 unknown: the device answers !FF01
+            using (var m = new Manager())
+            {
+                m.Cmd("CXXCOM");
+                m.Click("btnRdSettings");
+                Assert.Contains("ERR: reading Bootflag (2): !FF01", m.Log);
+                Assert.Equal("192.168.001.010", m.Field<MaskedTextBox>("edtIP").Text);
             }
         }
 
@@ -429,6 +452,9 @@ namespace Suite.Tests
             {
                 m.Menu("tbtnCopyClipboard");
                 Assert.Contains("C3PLmC Manager 2 V2.0.0.0", Clipboard.GetText());
+                m.Cmd("CLS");
+                m.Menu("tbtnCopyClipboard");   // an empty log empties the clipboard
+                Assert.Equal("", Clipboard.GetText());
                 for (int i = 0; i < 12; i++) m.Cmd("C3IP");
             }
             Assert.Single(Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*").Where(f => !before.Contains(f)));
@@ -584,12 +610,14 @@ namespace Suite.Tests
                 Assert.Equal("192.168.001.030", dlg.edtIPExx.Text);
                 dlg.edtIPExx.Text = "192.168.001.044";
                 dlg.edtHostnameExx.Text = "plant7";
+                dlg.edtDnsExx.Text = "192.168.001.055";
                 dlg.btnWrite.PerformClick();
                 Assert.False(m.PortOpen);
                 Assert.False(dlg.Visible);
                 string env = File.ReadAllText(Path.Combine(d.Dir, "EXX.TXT"));
                 Assert.Contains("ipaddr=192.168.1.44", env);
                 Assert.Contains("hostname=plant7", env);
+                Assert.Contains("dnsip=192.168.1.55", env);
             }
             using (var d = new Devices())
             using (var m = new Manager(5))

@@ -13,26 +13,24 @@ namespace C3PLmC_Manager2
 
         #region Firmware Package Uncompression
 
-        void ZIP_OpenZipContainer(String filepath)
+        bool ZIP_OpenZipContainer(String filepath)
         {
-            // retval is set but never changes what this method does.
+            // retval tells the caller whether the package was extracted and read.
             bool retval = false;
             ICSharpCode.SharpZipLib.Zip.FastZip fz = new ICSharpCode.SharpZipLib.Zip.FastZip();
 
             try
             {
-                // Directory.Delete without recursion only removes an empty folder. For a folder
-                // with files it throws, and the error is ignored, so new files are extracted over
-                // any old ones.
-                Directory.Delete(TFTP_Sourcepath);
+                // The folder of an earlier package is removed with its files, so only the new
+                // package's files are served. A missing folder throws, and that error is ignored.
+                Directory.Delete(TFTP_Sourcepath, true);
             }
             catch { }
 
 
             try
             {
-                // A failed extraction is ignored, and the package name, version and paths keep
-                // their previous values.
+                // A failed extraction is logged, and the caller takes the package as not selected.
                 fz.ExtractZip(filepath, TFTP_Sourcepath, null);
                 retval = true;
 
@@ -52,13 +50,13 @@ namespace C3PLmC_Manager2
                 }
                 GUI_LOG_AddString("Opening Firmwarepackage: " + FWP_PackageName + " - " + FWP_FirmwareVersion);
             }
-            catch { }
+            catch (Exception ex) { GUI_LOG_AddErrString("Opening Firmwarepackage: " + ex.Message); }
 
 
             if (retval)
             {
             }
-
+            return retval;
         }
 
         #region Version-Numbers
@@ -92,11 +90,11 @@ namespace C3PLmC_Manager2
                     ofd.InitialDirectory = TFTP_Sourcepath;
                 }
             }
-                // The package counts as selected once a file is chosen, even if extraction failed.
+                // The package counts as selected once a chosen file is extracted.
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
-                    ZIP_OpenZipContainer(ofd.FileName);
-                    FWP_FirmwarePackageSelected = true;
+                    FWP_FirmwarePackageSelected = ZIP_OpenZipContainer(ofd.FileName);
+                    if (!FWP_FirmwarePackageSelected) return false;
 
                     try{
                         keyHKCR = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Seldelio Fennotor GmbH\C3PLMC");

@@ -1052,8 +1052,10 @@ namespace C3PLmC_Manager2
             #region bootflag
             if (RS232_RdObject(60, 1, out answer, RS232_DefaultTimeoutValue))
             {
-                // O60.1 is expected to be 0 or 1. Any value other than 1 is shown as "not active".
-                CxxBootupStateO60_1 = Int32.Parse(answer);
+                // O60.1 is expected to be 0 or 1. Any value other than 1 is shown as "not active";
+                // a reply that is not an integer is logged and taken as -2, as in RS232_RdBootFlag.
+                try { CxxBootupStateO60_1 = Int32.Parse(answer); }
+                catch { GUI_LOG_AddErrString("reading Bootflag (2): " + answer); CxxBootupStateO60_1 = -2; }
 
                 if (CxxBootupStateO60_1 == 1)
                 {
@@ -1401,8 +1403,6 @@ namespace C3PLmC_Manager2
                                 lbxLog.Update();
                                 FWP_Sniffer(RS232_E20Line);
                             }));
-
-                            FWP_Sniffer(RS232_E20Line);
 
                             RS232_E20Line = "";
                         }

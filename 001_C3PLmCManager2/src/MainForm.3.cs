@@ -70,6 +70,7 @@ namespace C3PLmC_Manager2
                     System.Threading.Thread.Sleep(500);
                 }
             }
+            f.Close();
             return true;
         }
 
@@ -358,8 +359,7 @@ namespace C3PLmC_Manager2
                 menStartTFTPServer.Enabled = false;
                 menStopTFTPServer.Enabled = true;
                 TFTP_UploadedFileCounter = 0;
-                // Room for five file requests only. The counter is never reset between transfers,
-                // so a sixth request in one server session would index past the end of this array.
+                // Room for five file requests; TFTP_GetFileHandler enlarges it for further ones.
                 TFTP_UploadedFiles = new String[5];
             }
 
@@ -418,6 +418,7 @@ namespace C3PLmC_Manager2
                 }
                 // The file is recorded under the current counter. The counter only advances when
                 // the transfer completes, in TFTP_ReadRequestDone.
+                if (TFTP_UploadedFileCounter >= TFTP_UploadedFiles.Length) Array.Resize(ref TFTP_UploadedFiles, TFTP_UploadedFileCounter + 5);
                 TFTP_UploadedFiles[TFTP_UploadedFileCounter] = requestedpath;
                 System.IO.Stream sfile = File.OpenRead(TFTP_UploadedFiles[TFTP_UploadedFileCounter]);
                 // Server callbacks do not run on the UI thread, so any access to a control is
@@ -703,7 +704,7 @@ namespace C3PLmC_Manager2
 
             if (instr_length < 16)
             {
-                for (int i = instr_length; i <= 16; i++)
+                for (int i = instr_length; i < 16; i++)
                     outstr = outstr + " ";
             }
             return outstr;

@@ -17,6 +17,11 @@ namespace C3PLmC_Manager2
                 UpgradeWizard.GUI_BTN_SetText("","Select firmware ..","Cancel");
                 UpgradeWizard.lblTxt.Text = "Please select firmware package file for Cxx PowerPLmC upgrade";
                 DialogResult dr = UpgradeWizard.ShowDialog(); 
+                if (dr == DialogResult.Cancel)
+                    {
+                    Close();
+                    return;
+                    }
 
                 //C10,C11,C12
                 if (!FWP_SelectAndOpenFirmwarePackage())

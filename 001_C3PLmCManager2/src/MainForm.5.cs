@@ -26,6 +26,7 @@ namespace C3PLmC_Manager2
             RS232_WrPowerPLmCEnv("ipaddr", CONV_IPSTR_TO_IPSTR(dlgNET.edtIPExx.Text));
             RS232_WrPowerPLmCEnv("netmask", CONV_IPSTR_TO_IPSTR(dlgNET.edtNetmaskExx.Text));
             RS232_WrPowerPLmCEnv("gatewayip", CONV_IPSTR_TO_IPSTR(dlgNET.edtGatewayE2xx.Text));
+            RS232_WrPowerPLmCEnv("dnsip", CONV_IPSTR_TO_IPSTR(dlgNET.edtDnsExx.Text));
             RS232_WrPowerPLmCEnv("hostname", dlgNET.edtHostnameExx.Text);
             // Runs only after every variable has been written, with a longer 6000 ms timeout than
             // the 3000 ms reads use. Reordering it would save an incomplete set.

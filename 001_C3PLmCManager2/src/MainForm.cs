@@ -525,7 +525,7 @@ namespace C3PLmC_Manager2
 			string s = "";
 			// Log lines are joined with a bare CR and no LF.
 			foreach (string ss in lbxLog.Items) s = s + ss + '\r';
-			Clipboard.SetText(s);
+			if (s == "") Clipboard.Clear(); else Clipboard.SetText(s);
 			}
 
 		private void GUI_LOG_SetToLastLine() 
@@ -767,7 +767,7 @@ namespace C3PLmC_Manager2
 				// ms read window. More arguments are ignored.
 				if (commandlines.Length==2) TELNET_WrLn(commandlines[1],1000);
 				if (commandlines.Length==3) TELNET_WrLn(commandlines[1] + " " + commandlines[2],1000);
-				if (commandlines.Length==4) TELNET_WrLn(commandlines[1] + " " + commandlines[2] + "  " + commandlines[3],1000);
+				if (commandlines.Length==4) TELNET_WrLn(commandlines[1] + " " + commandlines[2] + " " + commandlines[3],1000);
 				GUI_CmdStatus();
 				return true;
 				} 
