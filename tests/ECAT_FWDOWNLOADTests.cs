@@ -133,6 +133,12 @@ namespace Suite.Tests
             Assert.Contains("NAK: FF24 down/upload not activated", log);
             Assert.Contains("ERROR: Download new firmware failed", log);
             Assert.DoesNotContain("rx init", device);
+
+            string dir = Setup(I31, "FW.BIN", 300);   // Profinet: the start command is tried twice
+            log = ShowAndClose(dir, "FW.BIN", "--nak-start", out rc, out device, () => Environment.ExitCode != 0);
+            Assert.Equal(1, rc);
+            Assert.Contains("ERROR: Download failed", log);
+            File.WriteAllBytes(Path.Combine(dir, "FW.BIN"), new byte[300]);   // the firmware file is closed again
         }
 
         [Fact]

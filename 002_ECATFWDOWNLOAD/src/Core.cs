@@ -85,6 +85,7 @@ namespace ECAT_FWDOWNLOAD
                 if (!COM_SendFlashDownloadStartCommand())
                 {
                     mf.LOG_AddErrorTextTryAgain();
+                    mf.FW_FileStream.Close();
                     return false;
                 }
             }
@@ -122,6 +123,7 @@ namespace ECAT_FWDOWNLOAD
                 if (!COM_PNET_FileBlockDownloadCommand(pbyData, byLen, nCounter, filepos))
                 {
                     mf.LOG_AddErrorText(comLastC3ErrorStr);
+                    mf.FW_FileStream.Close();
                     return false;
                 }
                 filepos += byLen;

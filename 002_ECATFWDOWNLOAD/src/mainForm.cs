@@ -896,6 +896,7 @@ namespace ECAT_FWDOWNLOAD
             if (!COM_SendFlashDownloadStartCommand())
             {
                 LOG_AddErrorTextTryAgain();
+                FW_FileStream.Close();
                 return false;
             }
 
@@ -903,6 +904,7 @@ namespace ECAT_FWDOWNLOAD
             if (!COM_ECAT_InitFileDownloadCommand())
             {
                 LOG_AddErrorTextTryAgain();
+                FW_FileStream.Close();
                 return false;
             }
 
@@ -910,6 +912,7 @@ namespace ECAT_FWDOWNLOAD
             if (!COM_ECAT_CheckFileDownloadCommand())
             {
                 LOG_AddErrorTextTryAgain();
+                FW_FileStream.Close();
                 return false;
             }
 
@@ -948,6 +951,7 @@ namespace ECAT_FWDOWNLOAD
                 if (!COM_ECAT_FileBlockDownloadCommand(block, blocklen, lastblock, ct, offset))
                 {
                     LOG_AddErrorText(TheCore.comLastC3ErrorStr);
+                    FW_FileStream.Close();
                     return false;
                 }
 
