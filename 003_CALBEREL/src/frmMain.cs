@@ -296,13 +296,14 @@ namespace CALBEREL
                             s = string.Empty;
                     }
                 }
-
+                r.Close();
 
 
 
             }
             catch
             { }
+            MyCommand.Dispose();
             if (s == string.Empty) s = "No string for id " + id.ToString() + " found !";
             return s;
         }
@@ -1269,6 +1270,7 @@ namespace CALBEREL
                         this.GEAR_TypeID = r.GetInt32(r.GetOrdinal("REF"));
                         this.GEAR_RatioRange = r.GetString(r.GetOrdinal("GEAR_I"));
                     }
+                    r.Close();
                 }
                 catch
                 { }
@@ -1290,6 +1292,7 @@ namespace CALBEREL
                     {
                         gearType = r.GetString(r.GetOrdinal(GUILanguage));
                     }
+                    r.Close();
                 }
                 catch
                 { }
@@ -1374,6 +1377,7 @@ namespace CALBEREL
             }
             catch 
             { GEAR_Type = ""; GEAR_TypeID = -1; GEAR_Ratio = 1; }                     
+            if (rkShareData != null) rkShareData.Close();
             // The parts helpers read ETH_OrderCode, so the stored code must be in place before the
             // wizard pages rebuild it.
             ETH_OrderCode = ETH_OrderCodeInput;
@@ -1516,8 +1520,10 @@ namespace CALBEREL
                     key.SetValue("ETHSTROKEMIN", INT_DB_Read(r, "STROKEMIN", "0"));
                     key.SetValue("ETHSTROKEMAX", INT_DB_Read(r, "STROKEMAX", "0"));
                 }
+                r.Close();
             }
             catch { }
+            MyCommand.Dispose();
 
         }
         private void INT_DB_SetGEARData(RegistryKey key)
@@ -1548,8 +1554,10 @@ namespace CALBEREL
                     key.SetValue("GearMaxSpeed", INT_DB_Read(r, "MAXSPEED", "1000"));
                     key.SetValue("GearInertia", INT_DB_Read(r, "INERTIA", "1"));
                 }
+                r.Close();
             }
             catch { }
+            MyCommand.Dispose();
         }
 
         #endregion
@@ -2053,7 +2061,7 @@ namespace CALBEREL
         {
             if (this.WIZ_IS_ETH)
             {
-                GUI_InitGearPanel();
+                GUI_InitGearTypeList();
                 GUI_SelectWizard(enWizardState.SelectGEAR);
                 return;
             }
@@ -2493,6 +2501,7 @@ namespace CALBEREL
 
             } while (loop);
 
+            dlg.Dispose();
             return hub;
         }
 
