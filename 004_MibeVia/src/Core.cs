@@ -379,8 +379,8 @@ namespace MibeVia
             var cmd = mdbFBWIZ.CreateCommand();
             cmd.CommandText = sqlstr.ToString();
             // ExecuteReader is used for non-query statements as well, and the returned reader is
-            // not kept.
-            cmd.ExecuteReader();
+            // closed at once.
+            cmd.ExecuteReader().Close();
         }
 
         //-->MDB
@@ -628,6 +628,7 @@ namespace MibeVia
             }
 
             rd.Close();
+            mdbDokuSource.Close();
             lb.BackColor = Color.White;
             mw.Stop();
             lb.Items.Add("");

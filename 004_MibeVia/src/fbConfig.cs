@@ -201,8 +201,8 @@ namespace MibeVia
             OleDbDataReader r;
 
             if (idxsidx < 1000) return new MappingObj();
-            r = Core.DB_GetReader(string.Format("SELECT * FROM MAPPINGOBJS WHERE IDXSIDX = {0}", idxsidx));
-            if (r.Read()) return DB_GetMappingObj(r);
+            using (r = Core.DB_GetReader(string.Format("SELECT * FROM MAPPINGOBJS WHERE IDXSIDX = {0}", idxsidx)))
+                if (r.Read()) return DB_GetMappingObj(r);
             return new MappingObj();
         }
 
@@ -224,7 +224,8 @@ namespace MibeVia
 
             System.Drawing.Graphics g = pnl.CreateGraphics();
 
-            g.FillRectangle(new SolidBrush(Core.colSeldelioGold), new Rectangle(2, 1, pxdwidth,cellHeight));
+            using (SolidBrush b = new SolidBrush(Core.colSeldelioGold))
+                g.FillRectangle(b, new Rectangle(2, 1, pxdwidth,cellHeight));
             for (int i = 0; i <= 15; i++)
             {
            
@@ -246,7 +247,8 @@ namespace MibeVia
 
             p.Width = 3;
 
-            e.Graphics.FillRectangle(new SolidBrush(Core.colSeldelioGold), new Rectangle(2, 1, cellWidth*PadWords, cellHeight));
+            using (SolidBrush b = new SolidBrush(Core.colSeldelioGold))
+                e.Graphics.FillRectangle(b, new Rectangle(2, 1, cellWidth*PadWords, cellHeight));
 
             for (int i = 0; i <= 15; i++)
             {
@@ -267,7 +269,8 @@ namespace MibeVia
 
             p.Width = 3;
 
-            e.Graphics.FillRectangle(new SolidBrush(Core.colSeldelioGold), new Rectangle(2, 1, cellWidth * PedWords, cellHeight));
+            using (SolidBrush b = new SolidBrush(Core.colSeldelioGold))
+                e.Graphics.FillRectangle(b, new Rectangle(2, 1, cellWidth * PedWords, cellHeight));
 
             for (int i = 0; i <= 15; i++)
             {
@@ -476,6 +479,7 @@ namespace MibeVia
                  }
                 }
             }
+            r.Close();
 
             frmMosel.Text = string.Format("{0} {1} = {2}", Core.DB_GetGuiStr(20107), selindex + 1, GUI_Ixx_PxDname(PLC_C3[selindex]));
             if (frmMosel.ShowDialog() != DialogResult.Cancel)
@@ -518,6 +522,7 @@ namespace MibeVia
                     }
                 }
             }
+            r.Close();
 
             frmMosel.Text = string.Format("{0} {1} = {2}", Core.DB_GetGuiStr(20108), selindex + 1, GUI_Ixx_PxDname(C3_PLC[selindex]));
 
@@ -675,6 +680,7 @@ namespace MibeVia
                     }
                 }
             }
+            r.Close();
         }
 
         private static void GUI_I20_SelectPxD(int selindex, bool isPAD)
