@@ -510,7 +510,7 @@ namespace C3PLmC_Manager2
             RS232_TimeoutOccured = false;
             timeoutTimer.Interval = timeoutinterval;
             // The Tag is set to 100 on every start.
-            timeoutTimer.Tag = (Int32)100;
+            timeoutTimer.Tag = 100;
             timeoutTimer.Start();
         }
         //------------------------------------------------------------

@@ -105,7 +105,7 @@ namespace C3PLmC_Manager2
                 return false;
 
             GUI_LOG_AddString("Identified C3: " + resultstring);
-            string complete = String.Empty;
+            string complete;
 
             if (!RS232_RdObject(1, 2, out resultstring, RS232_DefaultTimeoutValue))
                 return false;
@@ -518,7 +518,7 @@ namespace C3PLmC_Manager2
                 b = buffer[i];
                 // Each byte becomes two uppercase hex digits and a space. For example, 13 and 255
                 // give "0D FF ".
-                s += String.Format("{0:X2} ", (uint)Convert.ToUInt32(b.ToString()));
+                s += String.Format("{0:X2} ", b);
             }
             return s;
         }

@@ -311,7 +311,7 @@ namespace C3PLmC_Manager2
                 logtext += FWP_FirmwareVersion; 
             
             UpgradeWizard.lblTxt.Text = logtext;
-            DialogResult dr = UpgradeWizard.ShowDialog();
+            UpgradeWizard.ShowDialog();
             Close();
             }
 
@@ -455,7 +455,7 @@ namespace C3PLmC_Manager2
             String s = "STEP " + step.ToString() + " Exx PowerPLmC firmware upgrade";
             if (FWP_PackageName.Length > 2)
                 {
-                s = s + " [" + FWP_PackageName.ToString() + "]";
+                s = s + " [" + FWP_PackageName + "]";
                 }
 
             if (text.Length > 2)
@@ -472,7 +472,7 @@ namespace C3PLmC_Manager2
             String s = "STEP " + step.ToString() + " Cxx PowerPLmC firmware upgrade";
             if (FWP_PackageName.Length > 2)
                 {
-                s = s + " [" + FWP_PackageName.ToString()+"]";
+                s = s + " [" + FWP_PackageName+"]";
                 }
             
             if(text.Length>2)
@@ -785,7 +785,7 @@ namespace C3PLmC_Manager2
                     UpgradeWizard.bmpTop.Image = Properties.Resources.C3powerPLmCE30;
                     UpgradeWizard.GUI_BTN_SetText("","","Cancel");
                     UpgradeWizard.lblTxt.Text = "Update Successful\r\r Updated firmware files: " + TFTP_UploadedFileCounter.ToString() + "\r\r" + FWP_PackageName + "\r" + FWP_FirmwareVersion;
-                    DialogResult dr = UpgradeWizard.ShowDialog();
+                    UpgradeWizard.ShowDialog();
                     Close();
                     }
          

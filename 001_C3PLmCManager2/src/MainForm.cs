@@ -377,13 +377,13 @@ namespace C3PLmC_Manager2
                             Console.WriteLine("   " + dns.ToString());
                             }
                         }
-                    UnicastIPAddressInformationCollection unit = properties.UnicastAddresses;
-                    if (unit.Count > 0)
+                    UnicastIPAddressInformationCollection unicast = properties.UnicastAddresses;
+                    if (unicast.Count > 0)
                         {
                         Console.WriteLine("  UnicastAddresses: ");
-                        foreach (UnicastIPAddressInformation dns in unit)
+                        foreach (UnicastIPAddressInformation address in unicast)
                             {
-                            Console.WriteLine("   " + dns.Address.ToString());
+                            Console.WriteLine("   " + address.Address.ToString());
                             }
                         }
                 }
@@ -399,10 +399,10 @@ namespace C3PLmC_Manager2
 		///////////////////////////////////////////////////////////////////////////////////////////////////
 		private void GUI_ShowProgramTitle() 
 			{
-			string Version = Application.ProductName.ToString() + " V" + Application.ProductVersion.ToString();
+			string Version = Application.ProductName + " V" + Application.ProductVersion;
 			// The title shows product name, version, local host name and the Windows user name,
 			// and is also written as the first log line.
-			this.Text = Version + "  [Host = " + NET_Hostname + "]  <User = " + SystemInformation.UserName.ToString() + "]";
+			this.Text = Version + "  [Host = " + NET_Hostname + "]  <User = " + SystemInformation.UserName + "]";
 			GUI_LOG_AddString( this.Text );
 			}
 
