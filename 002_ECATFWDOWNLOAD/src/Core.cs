@@ -111,7 +111,7 @@ namespace ECAT_FWDOWNLOAD
                 // sends 4 blocks of 220 bytes and then one of 120.
                 iBlockLen = mf.FW_FileSize - filepos;
                 if (iBlockLen >= byDlBlockLen)
-                    byLen = (byte)byDlBlockLen;
+                    byLen = byDlBlockLen;
                 else
                     byLen = (byte)iBlockLen;
 
@@ -251,7 +251,7 @@ namespace ECAT_FWDOWNLOAD
 
             if (COM_USE_GATEWAY)
             {
-                sframe[0] = (byte)0xC7;
+                sframe[0] = 0xC7;
                 sframe[1] = COM_RS485_ADR;   // slave address
             }
             else
@@ -259,14 +259,14 @@ namespace ECAT_FWDOWNLOAD
                 // RS485
                 if (COM_RS485_ADR > 0)
                 {
-                    sframe[0] = (byte)0xC5;
+                    sframe[0] = 0xC5;
                     sframe[1] = COM_RS485_ADR;   // slave address
                 }
                 else
                 {
                     // PC_LINK
                     poslen = 1;
-                    sframe[0] = (byte)0xC4;
+                    sframe[0] = 0xC4;
                 }
             }
 
@@ -289,7 +289,7 @@ namespace ECAT_FWDOWNLOAD
 
             if (COM_USE_GATEWAY)
             {
-                sframe[0] = (byte)0xD7;
+                sframe[0] = 0xD7;
                 sframe[1] = COM_RS485_ADR;   // slave address
             }
             else
@@ -297,14 +297,14 @@ namespace ECAT_FWDOWNLOAD
                 // RS485
                 if (COM_RS485_ADR > 0)
                 {
-                    sframe[0] = (byte)0xD5;
+                    sframe[0] = 0xD5;
                     sframe[1] = COM_RS485_ADR;   // slave address
                 }
                 else
                 {
                     // PC_LINK
                     poslen = 1;
-                    sframe[0] = (byte)0xD4;
+                    sframe[0] = 0xD4;
                 }
             }
 
@@ -353,8 +353,8 @@ namespace ECAT_FWDOWNLOAD
         private Boolean COM_SendFlashDownloadStartCommand()
         {
             uint crc;
-            byte[] sframe = new byte[256+4];
-            int lenframe = 0;
+            byte[] sframe;
+            int lenframe;
             int poslen;
 
             sframe = COM_BuildSendFrame(out poslen);
@@ -362,13 +362,13 @@ namespace ECAT_FWDOWNLOAD
             // bytes and an addressed one is 11.
             lenframe = poslen + 7 + 2;
 
-            sframe[poslen + 0] = (byte)0x05;
-            sframe[poslen + 1] = (byte)0x00;
-            sframe[poslen + 2] = (byte)0x0A;
-            sframe[poslen + 3] = (byte)0x02;
-            sframe[poslen + 4] = (byte)0x11;
-            sframe[poslen + 5] = (byte)101; // magic number
-            sframe[poslen + 6] = (byte)0x01;
+            sframe[poslen + 0] = 0x05;
+            sframe[poslen + 1] = 0x00;
+            sframe[poslen + 2] = 0x0A;
+            sframe[poslen + 3] = 0x02;
+            sframe[poslen + 4] = 0x11;
+            sframe[poslen + 5] = 101; // magic number
+            sframe[poslen + 6] = 0x01;
             crc = mf.CRC_CalcCRC16(sframe, lenframe - 2);
             sframe[poslen + 7] = (byte)(crc >> 8);
             sframe[poslen + 8] = (byte)(crc & 255);
@@ -386,15 +386,15 @@ namespace ECAT_FWDOWNLOAD
         private Boolean COM_PNET_FileBlockDownloadCommand(byte[] block, byte blocklen, int ncounter, int offset)
         {
             uint crc;
-            byte[] sframe = new byte[256+4];
-            int lenframe = 0;
+            byte[] sframe;
+            int lenframe;
             int poslen;
 
             sframe = COM_BuildSendFrameDL(out poslen);
 
-            sframe[poslen + 1] = (byte)0x00;
-            sframe[poslen + 2] = (byte)0x0A;
-            sframe[poslen + 3] = (byte)blocklen; // Len Data Block
+            sframe[poslen + 1] = 0x00;
+            sframe[poslen + 2] = 0x0A;
+            sframe[poslen + 3] = blocklen; // Len Data Block
 
             for (int i = 0; i < blocklen; i++)
                 sframe[poslen + 4 + i] = block[i];
@@ -424,20 +424,20 @@ namespace ECAT_FWDOWNLOAD
         private Boolean COM_SendFlashDownloadEndCommand()
         {
             uint crc;
-            byte[] sframe = new byte[256+4];
-            int lenframe = 0;
+            byte[] sframe;
+            int lenframe;
             int poslen;
 
             sframe = COM_BuildSendFrame(out poslen);
             lenframe = poslen + 7 + 2;
 
-            sframe[poslen + 0] = (byte)0x05;
-            sframe[poslen + 1] = (byte)0x00;
-            sframe[poslen + 2] = (byte)0x0A;
-            sframe[poslen + 3] = (byte)0x02;
-            sframe[poslen + 4] = (byte)18;
-            sframe[poslen + 5] = (byte)0x00;
-            sframe[poslen + 6] = (byte)0x00;
+            sframe[poslen + 0] = 0x05;
+            sframe[poslen + 1] = 0x00;
+            sframe[poslen + 2] = 0x0A;
+            sframe[poslen + 3] = 0x02;
+            sframe[poslen + 4] = 18;
+            sframe[poslen + 5] = 0x00;
+            sframe[poslen + 6] = 0x00;
             crc = mf.CRC_CalcCRC16(sframe, lenframe - 2);
             sframe[poslen + 7] = (byte)(crc >> 8);
             sframe[poslen + 8] = (byte)(crc & 255);

@@ -47,15 +47,14 @@ namespace ECAT_FWDOWNLOAD
             NoHaltOnError = false;
 
             TheCore = new Core(this);
-            Text = Application.ProductName.ToString() + " V" + Application.ProductVersion.ToString() + "  <<" + SystemInformation.UserName.ToString() + "/" + Environment.MachineName.ToString() + ">> " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+            Text = Application.ProductName + " V" + Application.ProductVersion + "  <<" + SystemInformation.UserName + "/" + Environment.MachineName + ">> " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
 
             string ptxt;
-            int lentxt = ProgramArgs.Length;
 
             // Params
             TheCore.COM_USE_GATEWAY = false;
 
-            for (int p = 0; p < lentxt; p++)
+            for (int p = 0; p < ProgramArgs.Length; p++)
             {
                 ptxt = ProgramArgs[p].ToUpper();
 
@@ -121,7 +120,7 @@ namespace ECAT_FWDOWNLOAD
                 Thread.Sleep(1000);
 
                 // DISPLAY SOME PARAMS BEFORE DOWNLOAD
-                int res1=0, res2=0;
+                int res1, res2;
                 TheCore.C3_DeviceType = COM_RD_OBJ(1, 2, out res1);
                 TheCore.C3_DeviceType += COM_RD_OBJ(1, 3, out res2);
                 if ((res1 == 0) && (res2 == 0))
@@ -200,7 +199,7 @@ namespace ECAT_FWDOWNLOAD
         {
             for (int i = 0; i < buflen; i++)
             {
-                if (buffer[i] == (byte)0x0d) return true;
+                if (buffer[i] == 0x0d) return true;
             }
 
             return false;
@@ -397,7 +396,7 @@ namespace ECAT_FWDOWNLOAD
                         {
                             TheCore.comLastC3Error = TheCore.COM_Inputbuffer[2] * 256 + TheCore.COM_Inputbuffer[3];
                             TheCore.comLastC3ErrorStr = "-> NAK: " + TheCore.comLastC3Error.ToString("X4") + " " +
-                                COM_GetC3NakErrorStr((int)(TheCore.comLastC3Error))
+                                COM_GetC3NakErrorStr(TheCore.comLastC3Error)
                                 + " [" + TheCore.comLastCommand + "]";
                         }
                         else
@@ -472,12 +471,12 @@ namespace ECAT_FWDOWNLOAD
             if (TheCore.COM_USE_GATEWAY)
             {
                 b[0] = 199;
-                b[1] = (byte)TheCore.COM_RS485_ADR;
+                b[1] = TheCore.COM_RS485_ADR;
             }
             else if (TheCore.COM_RS485_ADR > 0)
             {
                 b[0] = 197;
-                b[1] = (byte)TheCore.COM_RS485_ADR;
+                b[1] = TheCore.COM_RS485_ADR;
             }
             else
             {
@@ -498,12 +497,12 @@ namespace ECAT_FWDOWNLOAD
             if (TheCore.COM_USE_GATEWAY)
             {
                 b[0] = 215;
-                b[1] = (byte)TheCore.COM_RS485_ADR;
+                b[1] = TheCore.COM_RS485_ADR;
             }
             else if (TheCore.COM_RS485_ADR > 0)
             {
                 b[0] = 213;
-                b[1] = (byte)TheCore.COM_RS485_ADR;
+                b[1] = TheCore.COM_RS485_ADR;
             }
             else
             {
@@ -558,7 +557,7 @@ namespace ECAT_FWDOWNLOAD
             sframe[poslen + 2] = 10;      // frame size without CRC
             sframe[poslen + 3] = 2;       // datalen
             sframe[poslen + 4] = 0x11;
-            sframe[poslen + 5] = (byte)100; // timeout 100ms
+            sframe[poslen + 5] = 100; // timeout 100ms
             sframe[poslen + 6] = 1;         // priority
 
             uint crc16 = CRC_CalcCRC16(sframe, (lenframe - 2));
@@ -590,7 +589,7 @@ namespace ECAT_FWDOWNLOAD
             sframe[poslen + 6] = 0;
             sframe[poslen + 7] = 1;
 
-            sframe[poslen + 8] = (byte)100;
+            sframe[poslen + 8] = 100;
             sframe[poslen + 9] = 0x80;   // position mode
 
             sframe[poslen + 11] = 0;
@@ -926,7 +925,7 @@ namespace ECAT_FWDOWNLOAD
             int afterdl;
             byte blocklen;
             byte[] block = new byte[201];
-            bool lastblock = false;
+            bool lastblock;
             int ct=0;
 
             GUI_SetYellowStatusText("# download to device ..");
