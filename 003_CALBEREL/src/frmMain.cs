@@ -1831,9 +1831,9 @@ namespace CALBEREL
         {
             this.GEAR_Ratio = -1;
             if ( GEAR_TypeID == 1)
-                int.TryParse(wizGEAR.edtRatio.Text.ToString(), out this.GEAR_Ratio);
+                int.TryParse(wizGEAR.edtRatio.Text, out this.GEAR_Ratio);
             if (GEAR_TypeID > 1000)
-                int.TryParse(wizGEAR.cbxRatio.Text.ToString(), out this.GEAR_Ratio);
+                int.TryParse(wizGEAR.cbxRatio.Text, out this.GEAR_Ratio);
 
         }
         private void GEAR_UserSelected(object sender, EventArgs e)
@@ -2081,7 +2081,7 @@ namespace CALBEREL
 
         private int CVT_Str2Int(string instr, int defaultvalue)
         {
-            int ret = defaultvalue;
+            int ret;
             if (int.TryParse(instr, out ret)) return ret;
             else return defaultvalue;
         }
@@ -2209,7 +2209,7 @@ namespace CALBEREL
         private string ETH_GetOption(object selitem)
         {
             if (selitem == null) return "";
-            string s = (string)selitem.ToString();
+            string s = selitem.ToString();
             int order = s.IndexOf(" - ");
             if (order < 1) return s;
             else return s.Substring(0, order);
@@ -2334,8 +2334,7 @@ namespace CALBEREL
         private string ETH_GetHublaengeSTR()
         {
 
-            string s1 = string.Empty;
-            s1 = GUI_GetOrderCodepart(wizETH.cbx9);
+            string s1 = GUI_GetOrderCodepart(wizETH.cbx9);
 
             if (s1 == string.Empty) return "";
 
