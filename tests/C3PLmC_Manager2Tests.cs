@@ -431,7 +431,8 @@ namespace Suite.Tests
         [Fact]
         public void Log_CopyRightClickAndSaveOnClose()
         {
-            var before = new HashSet<string>(Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*"));
+            // The log's name has whole seconds, so it may write again an earlier test's log.
+            var before = Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*").ToDictionary(f => f, File.GetLastWriteTimeUtc);
             using (var m = new Manager(1))   // an upgrade hides the terminal strip and panel
             {
                 var visible = new List<bool>();
@@ -457,7 +458,7 @@ namespace Suite.Tests
                 Assert.Equal("", Clipboard.GetText());
                 for (int i = 0; i < 12; i++) m.Cmd("C3IP");
             }
-            Assert.Single(Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*").Where(f => !before.Contains(f)));
+            Assert.Single(Directory.GetFiles(Path.GetTempPath(), "*PowerPLmC_LOG*").Where(f => !before.ContainsKey(f) || before[f] != File.GetLastWriteTimeUtc(f)));
         }
 
         // The program takes only addresses whose first two groups are 2 or more; .ci/run adds this
