@@ -50,7 +50,7 @@ namespace MibeVia
             var sb = new StringBuilder(250);
             var retVal = GetPrivateProfileString(section, key, defaultvalue, sb, 250, INI_FilePath);
             if (retVal < 1)
-                return defaultvalue.ToString();
+                return defaultvalue;
             return sb.ToString();
         }
 
@@ -75,10 +75,10 @@ namespace MibeVia
         public static bool INI_RdBool(string section, string key, bool defaultvalue)
         {
             var sb = new StringBuilder(250);
-            // "??" is the sentinel for a missing key. The result is tested against it rather than
-            // through retVal, so an empty value still reaches int.Parse. Any value other than "1"
-            // gives false, and non-numeric text throws.
-            var retVal = GetPrivateProfileString(section, key, "??", sb, 250, INI_FilePath);
+            // "??" is the sentinel for a missing key. The text is tested against it rather than
+            // the count returned, so an empty value still reaches int.Parse. Any value other than
+            // "1" gives false, and non-numeric text throws.
+            GetPrivateProfileString(section, key, "??", sb, 250, INI_FilePath);
             if (sb.ToString() == "??")
                 return defaultvalue;
             return int.Parse(sb.ToString()) == 1;
@@ -260,8 +260,7 @@ namespace MibeVia
             var cmd = mdbFBWIZ.CreateCommand();
             cmd.CommandText = sqlcmd;
             Debug.WriteLine("SQL: " + sqlcmd);
-            var rdr = cmd.ExecuteReader();
-            return rdr;
+            return cmd.ExecuteReader();
         }
 
         public static OleDbDataReader DB_C3_GetReader(string sqlcmd)
@@ -270,8 +269,7 @@ namespace MibeVia
             var cmd = mdbC3MGR.CreateCommand();
             cmd.CommandText = sqlcmd;
             Debug.WriteLine("SQL: " + sqlcmd);
-            var rdr = cmd.ExecuteReader();
-            return rdr;
+            return cmd.ExecuteReader();
         }
 
 
@@ -377,7 +375,7 @@ namespace MibeVia
         {
             //Insert -->FBWIZ_DB
             var cmd = mdbFBWIZ.CreateCommand();
-            cmd.CommandText = sqlstr.ToString();
+            cmd.CommandText = sqlstr;
             // ExecuteReader is used for non-query statements as well, and the returned reader is
             // closed at once.
             cmd.ExecuteReader().Close();
@@ -390,8 +388,7 @@ namespace MibeVia
         {
             var cmds = mdbDokuSource.CreateCommand();
             cmds.CommandText = sql;
-            var rd = cmds.ExecuteReader();
-            return rd;
+            return cmds.ExecuteReader();
         }
 
         public static int INT_Parse(object o, int defvalue)
@@ -560,19 +557,18 @@ namespace MibeVia
 
         private static string MOBJ_GetIxxTxx(OleDbDataReader r)
         {
-            var s1 = MOBJ_GetIxxTxx(r, "I20 T11");
-            var s2 = MOBJ_GetIxxTxx(r, "I21 T11");
-            var s4 = MOBJ_GetIxxTxx(r, "I20 T20");
-            var s5 = MOBJ_GetIxxTxx(r, "I21 T20");
-            var s7 = MOBJ_GetIxxTxx(r, "I20 T30");
-            var s8 = MOBJ_GetIxxTxx(r, "I21 T30");
-            var s10 = MOBJ_GetIxxTxx(r, "I20 T40");
-            var s11 = MOBJ_GetIxxTxx(r, "I21 T40");
-            var s13 = MOBJ_GetIxxTxx(r, "I20 T70");
-            var s14 = MOBJ_GetIxxTxx(r, "I21 T70");
             // The result is a ';'-separated list in fixed column order, for example
             // "I20T11;I20T20;". The I20T20 listing matches on the substring "I20T20" in this text.
-            return s1 + s2 + s4 + s5 + s7 + s8 + s10 + s11 + s13 + s14;
+            return MOBJ_GetIxxTxx(r, "I20 T11")
+                 + MOBJ_GetIxxTxx(r, "I21 T11")
+                 + MOBJ_GetIxxTxx(r, "I20 T20")
+                 + MOBJ_GetIxxTxx(r, "I21 T20")
+                 + MOBJ_GetIxxTxx(r, "I20 T30")
+                 + MOBJ_GetIxxTxx(r, "I21 T30")
+                 + MOBJ_GetIxxTxx(r, "I20 T40")
+                 + MOBJ_GetIxxTxx(r, "I21 T40")
+                 + MOBJ_GetIxxTxx(r, "I20 T70")
+                 + MOBJ_GetIxxTxx(r, "I21 T70");
         }
 
         public static void DB_Do_ImportPDOBJfromDKFolder(ListBox lb)
@@ -583,7 +579,7 @@ namespace MibeVia
             lb.BackColor = Color.Yellow;
             lb.Items.Add("Create new PD_OBJ - Tabellen: " + DateTime.Now.ToShortDateString() + " " +
                          DateTime.Now.ToShortTimeString());
-            lb.Items.Add("Source DB: " + sDoku.ToString());
+            lb.Items.Add("Source DB: " + sDoku);
             lb.Items.Add("Target DB: " + DB_GetFBWIZpath());
             lb.Items.Add("");
             lb.Items.Add("Lösche  Mapping Tabelle in Target-Datenbank");
@@ -592,9 +588,9 @@ namespace MibeVia
             // left yellow.
             DB_FBWIZ_DoSQLCommand("delete from MAPPINGOBJS");
             lb.Items.Add("");
-            var cobj = 0;
-            var mw = new Stopwatch();
-            mw.Start();
+            var objectCount = 0;
+            var stopwatch = new Stopwatch();
+            stopwatch.Start();
 
             if (!DB_OpenDokudb(sDoku)) return;
             var rd = MDB_DokuGetReader("select * from Objektliste order by Objekt_id");
@@ -621,7 +617,7 @@ namespace MibeVia
                         pdo.SubIndex = INT_Parse(rd["SUBINDEX"], 0);
                         pdo.WORDS = MOBJ_GetWords(pdo.BusType1);
                         DB_FBWIZ_DoSQLCommand(pdo.SQL_InsertStr);
-                        cobj = cobj + 1;
+                        objectCount = objectCount + 1;
                         lb.Items.Add(pdo.Logstr);
                     }
                 }
@@ -630,12 +626,12 @@ namespace MibeVia
             rd.Close();
             mdbDokuSource.Close();
             lb.BackColor = Color.White;
-            mw.Stop();
+            stopwatch.Stop();
             lb.Items.Add("");
-            lb.Items.Add("Anzahl Objekte: " + cobj.ToString() + " " + mw.Elapsed.ToString());
+            lb.Items.Add("Anzahl Objekte: " + objectCount.ToString() + " " + stopwatch.Elapsed.ToString());
             lb.SelectedIndex = lb.Items.Count - 1;
             DB_InsertChangeLog("Import PDobj from object description database",
-                $"Count objects: {cobj}", " ");
+                $"Count objects: {objectCount}", " ");
         }
 
         //Insert -->FBWIZ ChangeLog
@@ -732,14 +728,13 @@ namespace MibeVia
             // IdxSidx packs index and subindex as index * 1000 + subindex. For example, 20105
             // splits into 20 and 105, shown as "  20.105". A subindex of 1000 or more would carry
             // into the index part.
-            var s1 = m.IdxSidx / 1000;
-            var s2 = m.IdxSidx - s1 * 1000;
+            var index = m.IdxSidx / 1000;
+            var subindex = m.IdxSidx - index * 1000;
             // The widths keep columns aligned in the list box: the index is right-aligned in 4
             // characters, the subindex left-aligned in 3, and the signal number right-aligned in 4
             // after "PD".
             var fmtStr = "{0,4}.{1,-3} PD{2,4} {3} {4}";
-            var sout = string.Format(fmtStr, s1.ToString(), s2.ToString(), m.PdSigNo, CPIN, m.Name);
-            return sout;
+            return string.Format(fmtStr, index, subindex, m.PdSigNo, CPIN, m.Name);
         }
 
         //Display Mapping Object - 2
@@ -749,11 +744,10 @@ namespace MibeVia
             if (!m.PlcToC3) CPIN = "PED";
 
             // The split matches MOBJ_GetMappingObjectInfo: 20105 becomes 20 and 105.
-            var s1 = m.IdxSidx / 1000;
-            var s2 = m.IdxSidx - s1 * 1000;
+            var index = m.IdxSidx / 1000;
+            var subindex = m.IdxSidx - index * 1000;
             const string fmtStr = "{0,4}.{1,-3} PD{2,4} {3} {4} {5} // {6}";
-            var sout = string.Format(fmtStr, s1.ToString(), s2.ToString(), m.PdSigNo, CPIN, m.Name, m.IxxTxx, m.REM1);
-            return sout;
+            return string.Format(fmtStr, index, subindex, m.PdSigNo, CPIN, m.Name, m.IxxTxx, m.REM1);
         }
 
         public static void DB_Do_GetListOfI20T20_MappingObjects(ListBox lb)

@@ -178,7 +178,7 @@ namespace MibeVia
             ret.DspWords = Core.INT_Parse(r["DSPWORDS"], 0);
             ret.Flags = Core.INT_Parse(r["FLAGS"], 0);
             ret.PdSigNo = Core.INT_Parse(r["PDSIGNO"], 0);
-            ret.CANBusNo = (r["CANBusNo"].ToString());
+            ret.CANBusNo = r["CANBusNo"].ToString();
             ret.DspType = Core.INT_Parse(r["DSPTYPE"], 0);
             ret.PlcToC3 = (ret.Flags & 2) == 2;
             ret.IxxTxx = r["IXXTXX"].ToString();
@@ -403,11 +403,11 @@ namespace MibeVia
         {           
             if (mo.IdxSidx < 1000) return "";
 
-            int hibyte = mo.IdxSidx / 1000;
+            int index = mo.IdxSidx / 1000;
 
-            int lowbyte = mo.IdxSidx - (hibyte * 1000);
+            int subindex = mo.IdxSidx - (index * 1000);
 
-            return string.Format("{0}[{1}.{2}][#{3}/{4}w]  {5}", mo.Name, hibyte, lowbyte, mo.PdSigNo, mo.Words, mo.Type);
+            return string.Format("{0}[{1}.{2}][#{3}/{4}w]  {5}", mo.Name, index, subindex, mo.PdSigNo, mo.Words, mo.Type);
         }
 
 
@@ -443,13 +443,13 @@ namespace MibeVia
 
         #region PROFIBUS
         
-        private static frmMOSEL GUI_I20_CreateMoselDialog(MappingObj mo, int id1)
+        private static frmMOSEL GUI_I20_CreateMoselDialog(MappingObj mo, int delTextId)
         {
             frmMOSEL frmMosel = new frmMOSEL(mo);
 
             frmMosel.btnOk.Text = Core.DB_GetGuiStr(11);
             frmMosel.btnCancel.Text = Core.DB_GetGuiStr(10);
-            frmMosel.btnDel.Text = Core.DB_GetGuiStr(id1);
+            frmMosel.btnDel.Text = Core.DB_GetGuiStr(delTextId);
             frmMosel.pictureBox1.Image = GUI_GetFBImage();
 
             frmMosel.treeView1.Nodes.Clear();
