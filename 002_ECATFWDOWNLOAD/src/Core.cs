@@ -362,7 +362,7 @@ namespace ECAT_FWDOWNLOAD
             // bytes and an addressed one is 11.
             lenframe = poslen + 7 + 2;
 
-            sframe[poslen + 0] = 0x05;
+            sframe[poslen + 0] = cRSP;
             sframe[poslen + 1] = 0x00;
             sframe[poslen + 2] = 0x0A;
             sframe[poslen + 3] = 0x02;
@@ -431,7 +431,7 @@ namespace ECAT_FWDOWNLOAD
             sframe = COM_BuildSendFrame(out poslen);
             lenframe = poslen + 7 + 2;
 
-            sframe[poslen + 0] = 0x05;
+            sframe[poslen + 0] = cRSP;
             sframe[poslen + 1] = 0x00;
             sframe[poslen + 2] = 0x0A;
             sframe[poslen + 3] = 0x02;
