@@ -575,7 +575,7 @@ namespace C3PLmC_Manager2
             {
                 RS232_Mode = COM_MODE.E20_Monitor;
                 RS232_StartTimeoutTimer(3000);
-                sport.Write(command.ToString() + '\r');
+                sport.Write(command + '\r');
                 while (!RS232_AnswerReceived)
                 {
                     Application.DoEvents();
@@ -655,7 +655,7 @@ namespace C3PLmC_Manager2
             // first pass and the call returns false.
             try
             {
-                sport.Write(command.ToString() + '\r');
+                sport.Write(command + '\r');
             }
             catch
             {

@@ -941,7 +941,7 @@ namespace C3PLmC_Manager2
                 if(setconnectedstatus)
                     {
                     GUI_FTPSTATUS_GREEN("FTP: " + ftpIP);
-                    GUI_LOG_AddFtpString("connected to " + ftpIP.ToString() + " user=" + ftplib.user);
+                    GUI_LOG_AddFtpString("connected to " + ftpIP + " user=" + ftplib.user);
                     }
                 return true;
                 }
