@@ -2210,9 +2210,9 @@ namespace CALBEREL
         {
             if (selitem == null) return "";
             string s = selitem.ToString();
-            int order = s.IndexOf(" - ");
-            if (order < 1) return s;
-            else return s.Substring(0, order);
+            int separator = s.IndexOf(" - ");
+            if (separator < 1) return s;
+            else return s.Substring(0, separator);
         }
 
 
