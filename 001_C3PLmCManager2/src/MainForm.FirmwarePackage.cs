@@ -112,7 +112,7 @@ namespace C3PLmC_Manager2
 
         private bool FWP_IsExxMode()
         {
-            return ((SelectedUpgradeMode == 2)||(SelectedUpgradeMode == 1));
+            return ((SelectedUpgradeMode == (int)FWP_UPGRADEMODE.FWP_EXX_SERVICE)||(SelectedUpgradeMode == (int)FWP_UPGRADEMODE.FWP_EXX_CMD));
         }
         
         /// <summary>

@@ -652,7 +652,7 @@ namespace C3PLmC_Manager2
                 //create new PPLMC Predownload Macro
                 FWP_MacroFilePath = TFTP_Sourcepath + "\\" + FWP_RdStr("EXX", "MakroFile");
 
-                    if (SelectedUpgradeMode == 1)
+                    if (SelectedUpgradeMode == (int)FWP_UPGRADEMODE.FWP_EXX_CMD)
                     {
                         FWP_MacroFilePath = TFTP_Sourcepath + "\\" + FWP_RdStr("E2X", "MakroFile");
                         FWP_UpdateCmd = FWP_RdStr("E2X", "UpdateCmd");
@@ -663,7 +663,7 @@ namespace C3PLmC_Manager2
                         }
                     }
 
-                    if (SelectedUpgradeMode == 2)
+                    if (SelectedUpgradeMode == (int)FWP_UPGRADEMODE.FWP_EXX_SERVICE)
                     {
                         FWP_MacroFilePath = TFTP_Sourcepath + "\\" + FWP_RdStr("E3X", "MakroFile");
                         FWP_UpdateCmd = FWP_RdStr("E3X", "UpdateCmd");
